@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CircleKamejoko : MonoBehaviour {
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class FreeCoinController : MonoBehaviour
+{
+    public GameObject objLikFirst, objLikeBehind, objRateFirst, objRateBehind;
+
+    private void OnEnable()
+    {
+    }
+
+    public void LikePage()
+    {
+    }
+    public void FeedBack()
+    {
+    }
+}

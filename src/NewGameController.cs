@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class NewGameController : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
