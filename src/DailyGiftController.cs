@@ -122,6 +122,10 @@ public class DailyGiftController : MonoBehaviour
 					}
 				}
 
+				if (!GameSave.ReadPlayerPrefebsString ("LASTDAY_DAYGIFT").Equals (dataGetTime)) {
+					checkNewDay (dt);
+				}
+
 				JsonData dataJson = null;
 				dataJson = JsonMapper.ToObject (dataGet);
 
@@ -137,6 +141,33 @@ public class DailyGiftController : MonoBehaviour
 		}
 
 		yield return null;
+	}
+
+	/// <summary>
+	/// The first opening of a day opens today's gift; in the same week the last day seen, if its
+	/// gift was left, and the days skipped since can be claimed by video. A new week starts over.
+	/// </summary>
+	void checkNewDay (DateTime today)
+	{
+		DateTime monday = today.AddDays (1 - dayInWeek);
+		string lastDay = GameSave.ReadPlayerPrefebsString ("LASTDAY_DAYGIFT");
+		if (lastDay != string.Empty) {
+			DateTime last = DateTime.ParseExact (lastDay, "dd/MM/yyyy", null);
+			if (last < monday) {
+				for (int i = 1; i <= 7; i++) {
+					GameSave.WritePlayerPrefebsInt ("DAY_" + i, 0);
+				}
+				last = monday.AddDays (-1);
+			} else if (PlayerPrefs.GetInt ("CHECKIN_DAYGIFT") >= 1) {
+				GameSave.WritePlayerPrefebsInt ("DAY_" + ((last - monday).Days + 1), 1);
+			}
+			for (DateTime day = last.AddDays (1); day < today; day = day.AddDays (1)) {
+				GameSave.WritePlayerPrefebsInt ("DAY_" + ((day - monday).Days + 1), 1);
+			}
+		}
+		PlayerPrefs.SetInt ("CHECKIN_DAYGIFT", 1);
+		GameSave.WritePlayerPrefebsString ("LASTDAY_DAYGIFT", dataGetTime);
+		DialogController.ins.showDialogNewDay ();
 	}
 
 	public void onSelected (int id)

@@ -2,6 +2,7 @@ using System;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
+using SignIn;
 
 public class DataController : MonoBehaviour
 {
@@ -115,5 +116,16 @@ public class DataController : MonoBehaviour
 	public void confirmRestore ()
 	{
 		dataHelper.restore ();
+	}
+
+	/// <summary>
+	/// Signs in; the user id is the one backups are kept under.
+	/// </summary>
+	public void loginFB ()
+	{
+		SignInService.LogIn (delegate (string userId) {
+			GameSave.facebookID = userId;
+			GameSave.isLoginFacebook = true;
+		});
 	}
 }

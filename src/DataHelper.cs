@@ -51,6 +51,11 @@ public class DataHelper : YMonobehaviour
 
         dm.getValBackup();
         tm.getValBackup();
+        lv1 = GameSave.getLevelSkill("SKILL 1");
+        lv2 = GameSave.getLevelSkill("SKILL 2");
+        lv3 = GameSave.getLevelSkill("SKILL 3");
+        lv4 = GameSave.getLevelSkill("SKILL 4");
+        lv5 = GameSave.getLevelSkill("SKILL 5");
         string temp1 = string.Concat(lv1, ",", lv2, ",", lv3, ",", lv4, ",", lv5);
         string temp2 = string.Concat(GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE"));
         dataFull = string.Concat("Gold: ", GameSave.getGold(), "|SSJ: ", GameSave.getCurrentSJJ(), "|Exp: 1000|LevelPlay: ", temp2, "|LevelSkill: ", temp1, "|MaxLevel: ", GameSave.isMaxLevel(), "|Daily: ",
@@ -157,7 +162,7 @@ public class DataHelper : YMonobehaviour
 
         //SSJ
         GameSave.WritePlayerPrefebsInt("NUMBER_SSJ_SONGOKU", numSSJ);
-        string nameSSJ = "SSJ" + numSSJ;
+        string nameSSJ = "SSJ" + numSSJ + GameSave.getVal();
         Player pl = GameSave.getPlayerWithName(nameSSJ);
 
         //levelplay
@@ -174,7 +179,7 @@ public class DataHelper : YMonobehaviour
             sk.addLevelUpgradeConstant(listLvSkill[i]);
         }
         //max level
-        if (valueMaxLevel.Equals("True"))
+        if (valueMaxLevel.Trim().Equals("True"))
         {
             GameSave.WritePlayerPrefebsString("MAX_LEVEL", "YES");
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DarkTonic.MasterAudio;
 
 public class DialogController : MonoBehaviour
 {
@@ -194,7 +193,8 @@ public class DialogController : MonoBehaviour
 
     public void showDialogBackupFirst()
     {
-
+        dialogBackupFirst.SetActive(true);
+        runAdudioAlert(_clipFailed);
     }
 
     public void showDialogX2()

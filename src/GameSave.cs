@@ -509,8 +509,8 @@ public class GameSave
 	{
 		Player player = new Player();
 		// Stored SSJ index is zero-based while player names are one-based, e.g. index 2 for Vegeta
-		// gives "SSJ3_VGT".
-		player.name = "SSJ" + (getCurrentSJJ() + 1) + getVal();
+		// gives "SSJ3_VGT"; the highest form, 20, keeps its own entry.
+		player.name = "SSJ" + Mathf.Min(getCurrentSJJ() + 1, 20) + getVal();
 		player.init();
 		return player;
 	}

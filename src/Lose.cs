@@ -76,9 +76,9 @@ public class Lose : MonoBehaviour
 
         string val2 = GameSave.ReadPlayerPrefebsString("APPEAR_TUT_UPGRADE_HERO_2");
         int lv = GameSave.getCurrentSJJ();
-        // Looks up the next SSJ tier, so the upgrade tutorial is armed only when gold covers its
-        // price.
-        Player _player = GameSave.getPlayerWithName("SSJ" + (lv + 1) + GameSave.getVal());
+        // Looks up the next SSJ tier (form 20 is the last), so the upgrade tutorial is armed only
+        // when gold covers its price.
+        Player _player = GameSave.getPlayerWithName("SSJ" + Mathf.Min(lv + 1, 20) + GameSave.getVal());
         int requirement = _player.price;
         if (val2 == null || val2 == string.Empty)
         {

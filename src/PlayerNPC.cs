@@ -838,7 +838,7 @@ public class PlayerNPC : MonoBehaviour
             {
                 list_skill_default[numSkillDefault].SetActive(true);
                 Skill _load = list_skill_default[numSkillDefault].GetComponent<Skill>();
-                _load.damage = damageSkill;
+                _load.damage = LIST_INFO_SKILL[0].damage;
                 _load.target = target;
                 CalculatorManaPerSkill(LIST_INFO_SKILL[0].mana);
             }

@@ -180,6 +180,7 @@ using UnityEngine.UI;
 				DialogController.ins.showDialogPurchaser("5.400.000");
 			} else if (String.Equals(productId, keyVIP, StringComparison.Ordinal)) {
 				GameSave.addGold (80000);
+				Top.ins.getCurrentGold();
 				DialogController.ins.showDialogPurchaser ("80.000");
 				AdsManager.adsManager.setUserVIP();
 			}
@@ -302,6 +303,7 @@ using UnityEngine.UI;
 				DialogController.ins.showDialogPurchaser("5.400.000");
 			} else if (String.Equals(args.purchasedProduct.definition.id, keyVIP, StringComparison.Ordinal)) {
 				GameSave.addGold (80000);
+				Top.ins.getCurrentGold();
 				DialogController.ins.showDialogPurchaser ("80.000");
 				AdsManager.adsManager.setUserVIP();
 			}

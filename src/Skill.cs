@@ -163,6 +163,7 @@ public class Skill : MonoBehaviour {
 		// Only level 1 skills reflect: retagged, tinted red and reversed.
 		if (coll.tag.Equals ("Armor") && levelSkill == 1) {
 			gameObject.tag = "skill_return";
+			isReturn = true;
 			_sp.color = newColor;
 			target = -1;
 			return;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EasyMobile;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Rendering;
-using Stores;
 
 /// <summary>
 /// Main-menu panel switcher; the latest enabled instance is reachable through ins, and it records

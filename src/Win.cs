@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using EasyMobile;
 using UnityEngine.UI;
-using Stores;
 
 public class Win : MonoBehaviour {
 

@@ -1,3 +1,4 @@
+// Stand-in for the Google Mobile Ads plugin: this file is the plugin's own event-args class, moved here from src/GoogleMobileAds/Api.
 using System;
 
 namespace GoogleMobileAds.Api

@@ -1,0 +1,34 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements; the ad service can't be had
+// here): ads are ready as soon as the service is initialized, and a shown ad finishes at once.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static bool isInitialized { get; private set; }
+        public static bool isShowing => false;
+
+        public static void Initialize(string gameId, bool testMode)
+        {
+            isInitialized = true;
+            Debug.Log("[ads] unity ads initialized, game " + gameId);
+        }
+
+        public static bool IsReady() => isInitialized;
+        public static bool IsReady(string placementId) => isInitialized;
+
+        public static void Show(string placementId, ShowOptions options)
+        {
+            if (isInitialized) Debug.Log("[ads] unity ad shown: " + placementId);
+            options?.resultCallback?.Invoke(isInitialized ? ShowResult.Finished : ShowResult.Failed);
+        }
+    }
+}
