@@ -12,10 +12,43 @@ public static partial class Scenes
 {
     public static void Register()
     {
-        Engine.RegisterScene("loading", Loading);
-        Engine.RegisterScene("menu", Menu);
-        Engine.RegisterScene("leveleditor", LevelEditorScene);
-        Engine.RegisterScene("tutorial", Tutorial);
+        foreach (var (name, build) in new (string, Action)[] { ("loading", Loading), ("menu", Menu), ("leveleditor", LevelEditorScene), ("tutorial", Tutorial) })
+        {
+            Engine.RegisterScene(name, () =>
+            {
+                build();
+                Serialized();
+            });
+        }
+    }
+
+    // As Unity's serializer does, every serialized list, array or string that the scene left null
+    // loads empty (the generic filler then handles the engine-object fields).
+    static void Serialized()
+    {
+        foreach (MonoBehaviour mb in Engine.AllComponents(typeof(MonoBehaviour)))
+        {
+            foreach (var f in Wiring.SerializedFields(mb.GetType()))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(mb) != null)
+                {
+                    continue;
+                }
+                if (t == typeof(string))
+                {
+                    f.SetValue(mb, "");
+                }
+                else if (t.IsArray)
+                {
+                    f.SetValue(mb, Array.CreateInstance(t.GetElementType(), 0));
+                }
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    f.SetValue(mb, Activator.CreateInstance(t));
+                }
+            }
+        }
     }
 
     // ---- helpers ----
@@ -85,6 +118,7 @@ public static partial class Scenes
         var canvas = Go("Canvas");
         var ls = Add<LoadScene>(canvas, "LoadScene");
         ls.nameScene = "menu";
+        ls.isDelay = true;
         ls.LoadingBar = Add<Image>(canvas, "LoadingBar", false);
         ls.txtLoading = Txt(canvas, "txtLoading");
     }
@@ -122,6 +156,7 @@ public static partial class Scenes
         p.imgHpPlayer = hp;
         p.imgManaPlayer = mana;
         p.animator = anim;
+        p.timeRecupMana = 1;
         p.LIST_INFO_SKILL = Rows(5, i => new PlayerNPCTutorial.InfoSkill { nameSkill = "SKILL " + (i + 1) }).ToArray();
         var point = Go("pointSkill", g);
         p.pointSkill = point;

@@ -13,6 +13,7 @@ using Object = UnityEngine.Object;
 public static class Wiring
 {
     const BindingFlags BF = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+    static readonly HashSet<Object> made = new HashSet<Object>();
 
     /// <summary>Fills every MonoBehaviour of the scene (called after each scene's build).</summary>
     public static void FillScene()
@@ -32,7 +33,7 @@ public static class Wiring
     {
         for (var t = type; t != null && t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
             foreach (var f in t.GetFields(BF))
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsDefined(typeof(HideInInspector)) && !f.IsInitOnly)
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsDefined(typeof(HideInInspector)) && !f.IsInitOnly)
                     yield return f;
     }
 
@@ -66,14 +67,16 @@ public static class Wiring
         {
             if (shareSceneOne && !typeof(Transform).IsAssignableFrom(t))
             {
-                var found = Engine.AllComponents(t);
+                var found = Engine.AllComponents(t).Where(c => !made.Contains(c)).ToList();
                 if (found.Count == 1) return found[0];
             }
             if (t.IsAbstract) return null;
             var g = new GameObject(name);
             g.transform.SetParent(owner.transform, false);
             if (typeof(MonoBehaviour).IsAssignableFrom(t)) g.SetActive(false);
-            return typeof(Transform).IsAssignableFrom(t) ? g.transform : g.AddComponent(t);
+            var c = typeof(Transform).IsAssignableFrom(t) ? g.transform : g.AddComponent(t);
+            made.Add(c);
+            return c;
         }
         if (t.IsAbstract || t == typeof(Object)) return null;
         return Resources.Blank(t, name);

@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void FreeCoinPaysEachOfferOnceAndKeepsItDone()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click UIController.openFreeCoin");
+        var panel = Play.Get<FreeCoinController>();
+        Assert.True(panel.objLikFirst.activeSelf && panel.objRateFirst.activeSelf);
+        int gold = Play.Int("GOLD");
+
+        Play.Do("click FreeCoinController.LikePage", "click FreeCoinController.LikePage");
+        Assert.Equal(gold + 500, Play.Int("GOLD"));
+        string printed = Play.Do("click FreeCoinController.FeedBack", "click FreeCoinController.FeedBack");
+        Assert.Equal(gold + 1000, Play.Int("GOLD"));
+        Assert.Single(printed.Split("OpenURL: market://details?id=")[1..]);
+
+        Play.Restart();
+        Play.Do("click UIController.openFreeCoin");
+        panel = Play.Get<FreeCoinController>();
+        Assert.True(panel.objLikeBehind.activeSelf && panel.objRateBehind.activeSelf);
+        Assert.False(panel.objLikFirst.activeSelf || panel.objRateFirst.activeSelf);
+    }
+
+    [Fact]
+    public void DailyGiftOpensOncePerDayAndClaimsTodaysReward()
+    {
+        Play.NewPlayer();
+        Play.Do("click UIController.openDailGift", "wait 0.5");
+        var gift = Play.Get<DailyGiftController>();
+        Assert.True(gift.btnGet.activeSelf);
+        int gold = Play.Int("GOLD"), peas = Play.Int("PEACE_GREEN");
+
+        Play.Do("click DailyGiftController.getReward");
+        Assert.True(gift.rewardSuccessDialog.activeSelf);
+        Assert.True(Play.Int("GOLD") > gold || Play.Int("PEACE_GREEN") > peas);
+
+        Play.Do("click UIController.btnBackHome objDailyGift", "click UIController.openDailGift", "wait 0.5");
+        Assert.False(gift.btnGet.activeSelf);
+        Assert.True(gift.btnRecivec.activeSelf);
+    }
+
+    [Fact]
+    public void DailyGiftOffersTheDaysSkippedThisWeekByVideo()
+    {
+        Play.NewPlayer();
+        DateTime today = DateTime.Today, seen = today.AddDays(-2);
+        int day = ((int)today.DayOfWeek + 6) % 7 + 1;
+        PlayerPrefs.SetString("LASTDAY_DAYGIFT", seen.ToString("dd/MM/yyyy"));
+        PlayerPrefs.SetInt("CHECKIN_DAYGIFT", 1);
+        Play.Do("click UIController.openDailGift", "wait 0.5");
+
+        // The last day seen, left unclaimed, and the day skipped since; a new week starts at Monday.
+        for (int d = Math.Max(day - 2, 1); d < day; d++)
+        {
+            Assert.Equal(1, Play.Int("DAY_" + d));
+        }
+        Assert.Equal(1, Play.Int("CHECKIN_DAYGIFT"));
+        if (day == 1)
+        {
+            return;
+        }
+        var gift = Play.Get<DailyGiftController>();
+        gift.onSelected(day - 2);
+        Assert.True(gift.btnWatchVideo.activeSelf);
+        int gold = Play.Int("GOLD"), peas = Play.Int("PEACE_GREEN");
+        Play.Do("click DialogController.watchVideo GIFT");
+        Assert.Equal(0, Play.Int("DAY_" + (day - 1)));
+        Assert.True(Play.Int("GOLD") > gold || Play.Int("PEACE_GREEN") > peas);
+    }
+}
