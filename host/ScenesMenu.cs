@@ -23,7 +23,7 @@ public static partial class Scenes
         ("objSkill", false, new[] { typeof(UpgradeSkillController) }),
         ("objPlay", false, new[] { typeof(PlayController) }),
         ("objMission", false, new[] { typeof(MissionController) }),
-        ("objLuckyWheel", false, new Type[0]), // the lead's wheel controller goes here
+        ("objLuckyWheel", false, new[] { typeof(VQMMController) }),
         ("objReady", false, new[] { typeof(ReadyController) }),
         ("objMainPlay", false, new[] { typeof(GUIINGAME), typeof(GameController) }),
         ("objVictory", false, new[] { typeof(Win) }),
@@ -97,9 +97,30 @@ public static partial class Scenes
         Skills(p["objSkill"]);
         Play(p["objPlay"], p["objReady"]);
         Missions(p["objMission"]);
+        LuckyWheel(p["objLuckyWheel"]);
         Fight(p["objMainPlay"]);
         p["objVictory"].GetComponent<Win>().top = p["objTop"];
         p["objLose"].GetComponent<Lose>().top = p["objTop"];
+    }
+
+    // The wheel: slices around its centre, each collider named after its gold prize, and the
+    // pointer above it that reads the slice under it.
+    static readonly int[] Slices = { 100, 500, 200, 1000, 300, 2000, 150, 5000 };
+
+    static void LuckyWheel(GameObject panel)
+    {
+        var vqmm = panel.GetComponent<VQMMController>();
+        vqmm.wheel = Go("wheel", panel).transform;
+        for (int i = 0; i < Slices.Length; i++)
+        {
+            float a = i * 2 * MathF.PI / Slices.Length;
+            var slice = Add<CircleCollider2D>(vqmm.wheel.gameObject, Slices[i].ToString());
+            slice.radius = 0.9f;
+            slice.transform.localPosition = new Vector3(2 * MathF.Sin(a), 2 * MathF.Cos(a), 0);
+        }
+        vqmm.target = Add<Target_VQMM>(panel, "target");
+        vqmm.target.transform.localPosition = new Vector3(0, 2.8f, 0);
+        vqmm.target.gameObject.AddComponent<CircleCollider2D>().radius = 0.35f;
     }
 
     // objTransform2 holds the five hero-form boxes (ListPositionCtrl with ListBank); TransformController on objTransform reads them.

@@ -55,6 +55,10 @@ public class SettingController : MonoBehaviour {
 			imgVibrate.sprite = spVibrateOFF;
 			GameSave.isVibrateON = false;
 		}
+		// The toggles start from the saved values, so the first tap switches what is in place.
+		isClickMusic = !GameSave.isMusicON;
+		isClickSound = !GameSave.isSoundON;
+		isClickVibrate = !GameSave.isVibrateON;
 	}
 	public void clickSetting(){
 		isClick = !isClick;
@@ -70,8 +74,6 @@ public class SettingController : MonoBehaviour {
 	}
 
 	public void clickMuci(){
-		// isClickMusic is only a toggle and is never read from the saved value, so after
-		// reopening, the first tap may write the setting already in place.
 		isClickMusic = !isClickMusic;
 		GameSave.isMusicON = !GameSave.isMusicON;
 		string val = string.Empty;

@@ -73,3 +73,54 @@ public class MenuTests
         Assert.True(Play.Int("GOLD") > gold || Play.Int("PEACE_GREEN") > peas);
     }
 }
+
+public class LuckyWheelTests
+{
+    [Fact]
+    public void SpinNeedsASpinThenPaysTheSliceUnderThePointer()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click UIController.openLuckyWheel", "click VQMMController.spin");
+        Assert.True(Play.Get<DialogController>().dialogNotEnoughtSpin.activeSelf);
+
+        Play.Do("click DialogController.watchVideo LUCKY_WHEEL");
+        Assert.Equal(1, Play.Int("SPIN"));
+        int gold = Play.Int("GOLD");
+        Play.Do("click VQMMController.spin", "click VQMMController.spin", "wait 5");
+
+        var wheel = Play.Get<VQMMController>();
+        Vector3 pointer = wheel.target.transform.position;
+        Transform under = null;
+        foreach (Transform slice in wheel.wheel)
+        {
+            if (under == null || Vector3.Distance(slice.position, pointer) < Vector3.Distance(under.position, pointer))
+            {
+                under = slice;
+            }
+        }
+        Assert.Equal(gold + int.Parse(under.name), Play.Int("GOLD"));
+        Assert.Equal(0, Play.Int("SPIN"));
+        Assert.Equal(1, Play.Int("ROTATE_LUCKY_WHEEL"));
+        Assert.Equal(1, Play.Int("DAY_SPIN_10"));
+        Assert.True(Play.Get<DialogController>().dialogRewardLuckyWheel.activeSelf);
+    }
+}
+
+public class SettingsTests
+{
+    [Fact]
+    public void MusicSavedOffTurnsOnAtTheFirstTapAfterARestart()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click SettingController.clickMuci", "click SettingController.clickSound", "click SettingController.clickVibrate");
+        Assert.Equal("OFF", Play.Str("CONTROL_MUSIC"));
+        Assert.Equal("OFF", Play.Str("CONTROL_SOUND"));
+        Assert.Equal("OFF", Play.Str("CONTROL_VIBRATE"));
+
+        Play.Restart();
+        Play.Do("click SettingController.clickMuci", "click SettingController.clickSound", "click SettingController.clickVibrate");
+        Assert.Equal("ON", Play.Str("CONTROL_MUSIC"));
+        Assert.Equal("ON", Play.Str("CONTROL_SOUND"));
+        Assert.Equal("ON", Play.Str("CONTROL_VIBRATE"));
+    }
+}
