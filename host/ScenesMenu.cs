@@ -254,6 +254,8 @@ public static partial class Scenes
         gc.listLevel = new List<int>();
         gc._cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
         gui.listRound = Rows(4, i => Go("round" + (i + 1), panel, false));
+        gui.listImg = Rows(5, i => Add<Image>(panel, "imgSkill" + i));
+        gui.listObjDisable = new List<GameObject>();
         var gold = Add<runScore>(panel, "txtGold");
         gui.txtGold = gold.gameObject.AddComponent<Text>();
         Set(gui, "runGold", gold);
