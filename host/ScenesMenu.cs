@@ -150,7 +150,10 @@ public static partial class Scenes
             boxes[i].lastListBox = boxes[(i + 4) % 5];
             boxes[i].nextListBox = boxes[(i + 1) % 5];
         }
-        Go("box", ctrl).AddComponent<BoxCollider2D>();
+        // The selection slot sits where the middle box rests on the curve (x = half the canvas width × angularity).
+        var slot = Go("box", ctrl);
+        slot.AddComponent<BoxCollider2D>();
+        slot.transform.localPosition = new Vector3(lpc.angularity * UnityEngine.Camera.main.orthographicSize * UnityEngine.Camera.main.aspect, 0, 0);
         lpc.listBoxes = boxes;
         lpc.listImg = boxes.Select(b => b.imgBox).ToArray();
         tc.listBoxes = boxes;

@@ -142,7 +142,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             foreach (var op in sceneOps.ToArray())
             {
-                if (frame > op.startFrame) op.progress = 0.9f;
+                if (frame > op.startFrame) op.progress = Math.Min(0.9f, op.progress + 0.1f);
                 if (op.progress >= 0.9f && op.allowSceneActivation) { sceneOps.Remove(op); pendingScene = op.sceneName; op.sceneDone = true; op.progress = 1; }
             }
             inFrame = false;
