@@ -121,10 +121,14 @@ public class ArchieUI : MonoBehaviour
             // The claim is saved after the gold is added.
             GameSave.WritePlayerPrefebsString(rewardCode, "rewardedddd");
             valStart = 1;
-            // Only non-daily missions count toward achievements.
+            // A daily mission counts toward DONE_DAILY, any other toward achievements.
             if (!isMissionDaily)
             {
                 GameSave.addArchivement(1);
+            }
+            else
+            {
+                GetComponentInParent<DailyMission>().doneDaily();
             }
         }
     }

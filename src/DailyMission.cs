@@ -17,7 +17,7 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void doneDaily ()
 	{
-		num = num + 1;
+		num = GameSave.ReadPlayerPrefebsInt("DONE_DAILY") + 1;
 		GameSave.WritePlayerPrefebsInt("DONE_DAILY", num);
 
 		if (num == 4) {
@@ -61,7 +61,7 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void clearMission ()
 	{
-		Archie a = new Archie ();
+		DailyArchieClass a = new DailyArchieClass ();
 		a.init ();
 		List<GameArchie> d = a.archies;
 		for (int i = 0; i < listUI.Count; i++) {

@@ -1,6 +1,8 @@
 // Runs the game as the start does: the host's scenes on the engine stand-in, a new player each time.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +20,7 @@ static class Play
         if (!registered)
         {
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
-            Console.SetOut(output);
+            Console.SetOut(TextWriter.Synchronized(output));
             Engine.SceneBuilt += Wiring.FillScene;
             Engine.Build(Scenes.Register);
             registered = true;
@@ -30,6 +32,7 @@ static class Play
     /// <summary>Loads the scene again on the same saved progress, as a new start of the game.</summary>
     public static void Restart(string scene = "menu")
     {
+        FreshStatics();
         Time.timeScale = 1;
         PlayerPrefs.Reload();
         Engine.LoadScene(scene);
@@ -37,12 +40,37 @@ static class Play
         Printed();
     }
 
+    static Dictionary<FieldInfo, object> initial;
+
+    /// <summary>The game's static state as a new process has it.</summary>
+    static void FreshStatics()
+    {
+        if (initial == null)
+        {
+            initial = new Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(GameSave).Assembly.GetTypes())
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!f.IsLiteral && !f.IsInitOnly && !t.IsGenericTypeDefinition)
+                    {
+                        initial[f] = f.GetValue(null);
+                    }
+                }
+            }
+        }
+        foreach (var field in initial)
+        {
+            field.Key.SetValue(null, field.Value);
+        }
+    }
+
     /// <summary>The lines printed since the last call; fails on a logged exception.</summary>
     public static string Printed()
     {
         string text = output.ToString();
         output.GetStringBuilder().Clear();
-        Assert.DoesNotContain("Exception: ", text);
+        Assert.False(text.Contains("Exception: "), text);
         return text;
     }
 
