@@ -41,16 +41,7 @@ static class Prefabs
         var def = Go("skill_default", h, 1, .5f);
         var kaio = Go("skill_kaioken", h, 1, .5f);
         var drag = Go("skill_dragon", h, 1, .5f);
-        var kame = Go("kamejoko", h, 1.5f, .5f);
-        var beam = Go("beam", kame, on: false);
-        var line = Add<LineRenderer>(Go("line", beam, on: false));
-        var end = Go("circle_kamejoko", beam);
-        Add<CircleCollider2D>(end, "radius", .8f);
-        var vong = Go("vongXoayHut", kame);
-        var k2 = Go("skill_kamejoko", kame, on: false);
-        Add<SkillKamejoko>(k2, "_parent", kame, "timeAlive", 2.5f, "speed", 14f, "child", Go("child", k2), "listChild2", new[] { beam, beam },
-            "vongXoayHut", new[] { vong, vong }, "_line", line, "damage", 0,
-            "magicBeam", Add<MagicBeamScript>(beam, "beamStart", Go("start", beam), "beamEnd", end, "beam", line.gameObject, "isBeamHero", true, "speed", .5f));
+        var k2 = Kamejoko(h, out var line);
         var many = Enumerable.Range(0, 6).Select(i =>
         {
             var m = Go("many_skill", h, 3, 0, false, "multilskill");
@@ -70,6 +61,22 @@ static class Prefabs
             "aura", Many(2, _ => Add<SpriteRenderer>(Go("aura", h))), "colorController", cc, "changeSorting", Add<ChangeSortingSprites>(Go("sorting", h)),
             "objChild", Go("body", h), "speed", 5f, "timeRecupMana", 1f, "timeArmor", 5, "timeDelaySkill1", .15f, "timeDelaySkill5", .8f);
         return Fill(h);
+    }
+
+    // The kamehameha: its charge point, the beam (MagicBeamScript) and the shot that flies along it.
+    internal static GameObject Kamejoko(GameObject h, out LineRenderer line)
+    {
+        var kame = Go("kamejoko", h, 1.5f, .5f);
+        var beam = Go("beam", kame, on: false);
+        line = Add<LineRenderer>(Go("line", beam, on: false));
+        var end = Go("circle_kamejoko", beam);
+        Add<CircleCollider2D>(end, "radius", .8f);
+        var vong = Go("vongXoayHut", kame);
+        var k2 = Go("skill_kamejoko", kame, on: false);
+        Add<SkillKamejoko>(k2, "_parent", kame, "timeAlive", 2.5f, "speed", 14f, "child", Go("child", k2), "listChild2", new[] { beam, beam },
+            "vongXoayHut", new[] { vong, vong }, "_line", line, "damage", 0,
+            "magicBeam", Add<MagicBeamScript>(beam, "beamStart", Go("start", beam), "beamEnd", end, "beam", line.gameObject, "isBeamHero", true, "speed", .5f));
+        return k2;
     }
 
     static GameObject Enemy(string n)

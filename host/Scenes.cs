@@ -142,6 +142,7 @@ public static partial class Scenes
         var canvas = Go("Canvas");
         Fighter<PlayerNPCTutorial>("Hero", "Hero", -5, Add<Image>(canvas, "imgHpPlayer"), Add<Image>(canvas, "imgManaPlayer"));
         Fighter<EnemyTutorial>("Enemy", "Enemy", 5, Add<Image>(canvas, "imgHpEnemy"), Add<Image>(canvas, "imgManaEnemy"));
+        Go("_target_kamejoko").transform.position = new Vector3(5, 0, 0);
     }
 
     static void Fighter<T>(string name, string tag, float x, Image hp, Image mana) where T : PlayerNPCTutorial
@@ -177,6 +178,7 @@ public static partial class Scenes
         p._list_many_skill = Rows(7, i => shot("many_skill_" + i));
         p.list_skill_kaioken = Rows(3, i => shot("kaioken_" + i));
         p._skill_dragon = shot("dragon");
+        p._skill_kamejoko_2 = Prefabs.Kamejoko(g, out _);
         p.listChangeSpites = new List<ChangeSprites>();
     }
 

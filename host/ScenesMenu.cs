@@ -104,7 +104,7 @@ public static partial class Scenes
     }
 
     // The wheel: slices around its centre, each collider named after its gold prize, and the
-    // pointer above it that reads the slice under it.
+    // pointer on their ring that overlaps just the one slice under it.
     static readonly int[] Slices = { 100, 500, 200, 1000, 300, 2000, 150, 5000 };
 
     static void LuckyWheel(GameObject panel)
@@ -115,12 +115,12 @@ public static partial class Scenes
         {
             float a = i * 2 * MathF.PI / Slices.Length;
             var slice = Add<CircleCollider2D>(vqmm.wheel.gameObject, Slices[i].ToString());
-            slice.radius = 0.9f;
+            slice.radius = 0.7f;
             slice.transform.localPosition = new Vector3(2 * MathF.Sin(a), 2 * MathF.Cos(a), 0);
         }
         vqmm.target = Add<Target_VQMM>(panel, "target");
-        vqmm.target.transform.localPosition = new Vector3(0, 2.8f, 0);
-        vqmm.target.gameObject.AddComponent<CircleCollider2D>().radius = 0.35f;
+        vqmm.target.transform.localPosition = new Vector3(0, 2, 0);
+        vqmm.target.gameObject.AddComponent<CircleCollider2D>().radius = 0.08f;
     }
 
     // objTransform2 holds the five hero-form boxes (ListPositionCtrl with ListBank); TransformController on objTransform reads them.

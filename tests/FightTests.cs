@@ -1,23 +1,26 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class FightTests
 {
-    /// <summary>From the home screen to the first frame of play: the level picker, the ready
-    /// screen, the countdown.</summary>
+    /// <summary>From the home screen to the first moment of play: the level picker selects the
+    /// saved level, the ready screen previews it, then the countdown.</summary>
     static GUIINGAME Fight(bool advance = false)
     {
-        Log($"first {Play.Str("ISFIRST")} step {GameSave.doneStepHero} hero {GameSave.getTypeHero()} shop {UIController.ins.objTransform.activeSelf}");
-        Log(Play.Do(advance ? "click UIController.playAdvance" : "click UIController.playNormal"));
-        for (int i = 0; i < 8; i++) { Play.Do("wait 0.5"); Log($"{i} play {UIController.ins.objPlay.activeSelf} ready {UIController.ins.objReady.activeSelf} res {GameSave.resultGame} ts {Time.timeScale}"); }
-        Assert.True(Play.Get<ReadyController>().isActiveAndEnabled);
+        Play.Do(advance ? "click UIController.playAdvance" : "click UIController.playNormal", "wait 3.5");
+        Assert.True(UIController.ins.objReady.activeSelf);
         Play.Do("click ReadyController.play", "wait 6");
+        for (int i = 0; i < 10 && !GameController.isStartGame; i++)
+        {
+            Play.Do("wait 0.5");
+        }
         Assert.True(GameController.isStartGame);
         return GUIINGAME.ins;
     }
 
-    /// <summary>Taps the basic shot until the match ends or the taps run out.</summary>
+    /// <summary>Taps the basic shot until the match is decided or the taps run out.</summary>
     static void Shoot(int taps)
     {
         for (int i = 0; i < taps && !GameSave.endGame; i++)
@@ -26,24 +29,255 @@ public class FightTests
         }
     }
 
-    static void Log(string s) => System.IO.File.AppendAllText("/tmp/scratch/log", s + "\n");
+    static void Restart(params (string key, int value)[] prefs)
+    {
+        foreach (var (key, value) in prefs)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
+        PlayerPrefs.Save();
+        Play.Restart();
+    }
+
+    static Enemy FirstEnemy() => GameController.instance.enemy.GetComponent<Enemy>();
 
     [Fact]
-    public void Scratch()
+    public void LastKillWinsGoldAndTheNextLevel()
+    {
+        Play.NewPlayer();
+        int gold = Play.Int("GOLD");
+        var gui = Fight();
+        var enemy = FirstEnemy();
+        int mana = gui.hero.mana;
+
+        Play.Do("click GUIINGAME.handler_Skill_Default", "wait 0.8");
+        Assert.True(gui.hero.mana < mana);
+        Assert.Equal(enemy.hp_Start - gui.hero.LIST_INFO_SKILL[0].damage, enemy.hp);
+        Assert.True(gui.img_hp_enemy.fillAmount < 1);
+
+        Shoot(15);
+        Assert.True(GameSave.endGame);
+        Play.Do("wait 5");
+        Assert.True(UIController.ins.objVictory.activeSelf);
+        Assert.False(UIController.ins.objMainPlay.activeSelf);
+        Assert.Equal(gold + 200 + GameSave.totalGoldEarn, Play.Int("GOLD"));
+        Assert.Equal(2, Play.Int("GOKU_LEVEL_PLAY_NORMAL"));
+        Assert.Equal(1, Play.Int("WIN"));
+    }
+
+    [Fact]
+    public void HerosDeathLosesGoldAndDropsALevel()
+    {
+        Play.NewPlayer();
+        Restart(("GOKU_LEVEL_PLAY_NORMAL", 3));
+        int gold = Play.Int("GOLD");
+        var gui = Fight();
+        Assert.Equal("Lv 3", gui.txtLevel.text);
+
+        // The enemy's shots take the hero's HP; a low start keeps the match short.
+        gui.hero.hp = 60;
+        for (int i = 0; i < 60 && !UIController.ins.objLose.activeSelf; i++)
+        {
+            Play.Do("wait 0.5");
+        }
+        Assert.Equal(0, gui.hero.hp);
+        Assert.True(UIController.ins.objLose.activeSelf);
+        Assert.Equal(gold + 100 + GameSave.totalGoldEarn, Play.Int("GOLD"));
+        Assert.Equal(2, Play.Int("GOKU_LEVEL_PLAY_NORMAL"));
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndHomeOrReplayLeaveTheFight()
     {
         Play.NewPlayer();
         var gui = Fight();
-        var hero = gui.hero;
-        var enemy = GameController.instance.enemy.GetComponent<Enemy>();
-        for (int i = 0; i < 60 && !enemy.objProtect.activeSelf; i++) Play.Do("wait 0.5");
-        Log($"protect {enemy.objProtect.activeSelf} t {Time.time} enemy {enemy.hp} hero {hero.hp}");
-        for (int i = 0; i < 100; i++)
+        Play.Do("click GUIINGAME.pauseGame");
+        Assert.True(gui.objPauseGame.activeSelf);
+        float now = Time.time;
+        Vector3 at = GameController.instance.enemy.transform.position;
+        Play.Do("wait 2");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(now, Time.time);
+        Assert.Equal(at, GameController.instance.enemy.transform.position);
+
+        Play.Do("click GUIINGAME.playGame", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Time.time > now);
+
+        // Home from the pause panel gives the match up: the hero falls, as in a lost match.
+        Play.Do("click GUIINGAME.pauseGame", "click GUIINGAME.btnHome", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, gui.hero.hp);
+        Assert.True(GameSave.endGame);
+
+        Play.Do("click GUIINGAME.replayGame", "wait 0.5");
+        Assert.True(UIController.ins.objHome.activeSelf);
+        Assert.False(UIController.ins.objMainPlay.activeSelf);
+    }
+
+    [Fact]
+    public void TutorialStepThenSuperSaiyanUpToTheBoughtForm()
+    {
+        Play.NewPlayer();
+        Restart(("NUMBER_SSJ_SONGOKU", 3));
+        var gui = Fight();
+        Play.Do("click GUIINGAME.callTutTapHeare", "wait 1");
+        Assert.True(gui.step_SSJ.activeSelf && gui.maskTutorial.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Play.Do("click GUIINGAME.doneTutorial DONE_TUT_SSJ", "click GUIINGAME.returnPlay");
+        Assert.Equal("YES", Play.Str("DONE_TUT_SSJ"));
+        Assert.Equal(1, Time.timeScale);
+
+        for (int i = 0; i < 5; i++)
         {
-            if (i % 6 == 0) Play.Do("click GUIINGAME.handler_Skill_Default");
-            Play.Do("wait 0.05");
-            foreach (var g in hero.list_skill_default) { var sk = g.GetComponent<Skill>(); if (sk.isReturn || g.tag != "skill_hero") Log($"{i} {g.name} {g.tag} ret {sk.isReturn} act {g.activeSelf} x {g.transform.position.x} tgt {sk.target} hero {hero.hp} prot {enemy.objProtect.activeSelf}"); }
+            Play.Do("click GUIINGAME.hanlder_Skill_SSJJ", "wait 0.1");
         }
-        Log($"enemy {enemy.hp} hero {hero.hp}");
-        foreach (var g in hero.list_skill_default) Log($"{g.tag} {g.GetComponent<Skill>().isReturn}");
+        Assert.Equal(3, gui.totalLevel);
+        Assert.Equal("Lv 3", gui.txtSSJ.text);
+    }
+
+    [Fact]
+    public void PeaAndArmourComeFromStockThenForRisingGold()
+    {
+        Play.NewPlayer();
+        int gold = Play.Int("GOLD");
+        var gui = Fight();
+        Assert.Equal(1, Play.Int("PEACE_GREEN"));
+        Assert.Equal(1, Play.Int("ARMOR"));
+
+        gui.hero.hp = 100;
+        Play.Do("click GUIINGAME.use_peace_green", "wait 0.1");
+        Assert.Equal(0, Play.Int("PEACE_GREEN"));
+        Assert.Equal(gold, Play.Int("GOLD"));
+        Assert.Equal(gui.hero.hp_Start, gui.hero.hp);
+        Play.Do("click GUIINGAME.use_peace_green", "click GUIINGAME.use_peace_green");
+        Assert.Equal(gold - 500 - 600, Play.Int("GOLD"));
+
+        Play.Do("click GUIINGAME.use_armor");
+        Assert.Equal(0, Play.Int("ARMOR"));
+        Assert.True(gui.hero.isProtect);
+        Play.Do("click GUIINGAME.use_armor");
+        Assert.Equal(gold - 1100 - 500, Play.Int("GOLD"));
+        Assert.Equal("- 500", gui.txtShowAnimArmor.text);
+        Assert.False(gui.objAskDialog.activeSelf);
+    }
+
+    [Fact]
+    public void VideoRewardThenTheOfferRestsForTheCoolDown()
+    {
+        Play.NewPlayer();
+        Restart(("GOLD", 0), ("PEACE_GREEN", 0), ("ARMOR", 0));
+        var gui = Fight();
+        foreach (var (use, key, mask) in new[] { ("use_peace_green", "PEACE_GREEN", gui.fillVideosPeace), ("use_armor", "ARMOR", gui.fillVideosArmor) })
+        {
+            Play.Do("click GUIINGAME." + use);
+            Assert.True(gui.objAskDialog.activeSelf);
+            Assert.Equal(0, Time.timeScale);
+            Play.Do("click GUIINGAME.accpetWatchVideo");
+            Assert.True(gui.objRewardDialog.activeSelf);
+            gui.objAskDialog.SetActive(false);
+            gui.objRewardDialog.SetActive(false);
+            Play.Do("click GUIINGAME.getReward");
+            Assert.Equal(1, Play.Int(key));
+            Assert.Equal(1, Time.timeScale);
+            Assert.True(mask.gameObject.activeSelf);
+
+            // Spent from stock, then the offer stays closed while the mask fills down.
+            Play.Do("wait 1", "click GUIINGAME." + use, "click GUIINGAME." + use);
+            Assert.Equal(0, Play.Int(key));
+            Assert.False(gui.objAskDialog.activeSelf);
+            Assert.True(gui.objNetworkReady.activeSelf);
+            gui.objNetworkReady.SetActive(false);
+            Play.Do("click GUIINGAME.setTimeScale1", "wait 9.5");
+            Assert.False(mask.gameObject.activeSelf);
+            Play.Do("click GUIINGAME." + use);
+            Assert.True(gui.objAskDialog.activeSelf);
+            gui.objAskDialog.SetActive(false);
+            Play.Do("click GUIINGAME.setTimeScale1");
+        }
+    }
+
+    [Fact]
+    public void AdvanceNeedsFormTwoThenFightsTwoEnemiesAtOnce()
+    {
+        Play.NewPlayer();
+        Play.Do("click UIController.playAdvance", "wait 2");
+        Assert.True(Play.Get<DialogController>().dialogAlertAdvance.activeSelf);
+        Assert.False(UIController.ins.objPlay.activeSelf || UIController.ins.objReady.activeSelf);
+
+        Restart(("NUMBER_SSJ_SONGOKU", 2));
+        var gui = Fight(advance: true);
+        var ctrl = GameController.instance;
+        Assert.Equal(new[] { "KANEMBAR", "BEERUS" }, ctrl.listEnemy);
+        Assert.True(ctrl.enemy.activeSelf && ctrl.enemy1.activeSelf);
+        Assert.False(gui.UI_Enemy.activeSelf);
+
+        Shoot(40);
+        Assert.True(GameSave.endGame);
+        Play.Do("wait 5");
+        Assert.True(UIController.ins.objVictory.activeSelf);
+        Assert.Equal(2, Play.Int("GOKU_LEVEL_PLAY_ADVANCE"));
+        Assert.Equal(1, Play.Int("GOKU_LEVEL_PLAY_NORMAL"));
+    }
+
+    [Fact]
+    public void SkillUpgradeRaisesTheBasicShotsDamage()
+    {
+        Play.NewPlayer();
+        var gui = Fight();
+        int plain = gui.hero.LIST_INFO_SKILL[0].damage;
+
+        Restart();
+        Play.Do("click UIController.openSkill", "click SkillUI.upgrade");
+        Assert.Equal(1, GameSave.getLevelSkill("SKILL 1"));
+        gui = Fight();
+        var enemy = FirstEnemy();
+        Play.Do("click GUIINGAME.handler_Skill_Default", "wait 0.8");
+        Assert.Equal(plain + Mathf.RoundToInt(plain * 0.05f), enemy.hp_Start - enemy.hp);
+    }
+
+    [Fact]
+    public void ShotReflectedByArmourIsAHeroShotAgainAfterItsReset()
+    {
+        Play.NewPlayer();
+        var gui = Fight();
+        var enemy = FirstEnemy();
+        for (int i = 0; i < 60 && !enemy.objProtect.activeSelf; i++)
+        {
+            Play.Do("wait 0.5");
+        }
+        Skill back = null;
+        for (int i = 0; i < 60 && back == null; i++)
+        {
+            if (i % 6 == 0)
+            {
+                Play.Do("click GUIINGAME.handler_Skill_Default");
+            }
+            Play.Do("wait 0.05");
+            back = gui.hero.list_skill_default.Select(s => s.GetComponent<Skill>()).FirstOrDefault(s => s.isReturn);
+        }
+        Assert.NotNull(back);
+        Assert.Equal("skill_return", back.tag);
+        Assert.Equal(enemy.hp_Start, enemy.hp);
+
+        for (int i = 0; i < 60 && back.gameObject.activeSelf; i++)
+        {
+            Play.Do("wait 0.1");
+        }
+        Assert.False(back.gameObject.activeSelf);
+        Assert.False(back.isReturn);
+        Assert.Equal("skill_hero", back.tag);
+    }
+
+    [Fact]
+    public void LoseScreenAtTheLastFormPaysItsGold()
+    {
+        Play.NewPlayer();
+        Restart(("NUMBER_SSJ_SONGOKU", 20));
+        int gold = Play.Int("GOLD");
+        Play.Do("click UIController.openLose");
+        Assert.True(UIController.ins.objLose.activeSelf);
+        Assert.Equal(gold + 100, Play.Int("GOLD"));
+        Assert.Equal("100", Play.Get<Lose>().txtBonusGold.text);
     }
 }

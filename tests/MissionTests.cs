@@ -9,7 +9,6 @@ public class MissionTests
     static MissionController Open()
     {
         Play.NewPlayer();
-        GameSave.isClickRestore = false; // a static: a restore in an earlier test leaves it set
         PlayerPrefs.SetInt("NUM_MISSIONDAILY", 1);
         Play.Do("wait 1", "click UIController.openMission");
         return Play.Get<MissionController>();

@@ -93,3 +93,18 @@ public class StartTests
         Assert.Contains("A|C|", Play.Str("Lv_7"));
     }
 }
+
+public class TutorialSceneTests
+{
+    [Fact]
+    public void TutorialAttacksSpendManaAndMoveTheBar()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "scene tutorial", "wait 1");
+        var hero = Play.Get<PlayerNPCTutorial>();
+        Assert.Equal("Hero", hero.tag);
+        Play.Do("click PlayerNPCTutorial.attack_kamejoko", "wait 1.1");
+        Assert.True(hero.mana < hero.mana_Start);
+        Assert.True(hero.imgManaPlayer.fillAmount < 1);
+    }
+}
