@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityWebRequest and WWWForm (the engine can't be had here): real HTTP through
-// HttpClient on a background task; Send()'s AsyncOperation is done when the request is. When
-// UNITY_WEB_REDIRECT is set (e.g. http://127.0.0.1:5055), every request goes to that base instead of
-// its own scheme and host, keeping path and query.
+// HttpClient on a background task; Send()'s AsyncOperation is done when the request is. Every
+// request goes to the base that UNITY_WEB_REDIRECT names (default http://127.0.0.1:5055, the server
+// stand-in on this machine) instead of its own scheme and host, keeping path and query.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -86,7 +86,8 @@ namespace UnityEngine.Networking
         public static string Target(string uri)
         {
             var redirect = Environment.GetEnvironmentVariable("UNITY_WEB_REDIRECT");
-            if (string.IsNullOrEmpty(redirect) || !Uri.TryCreate(uri, UriKind.Absolute, out var u)) return uri;
+            if (string.IsNullOrEmpty(redirect)) redirect = "http://127.0.0.1:5055";
+            if (!Uri.TryCreate(uri, UriKind.Absolute, out var u)) return uri;
             return redirect.TrimEnd('/') + u.PathAndQuery;
         }
 
