@@ -33,6 +33,7 @@ static class Play
     public static void Restart(string scene = "menu")
     {
         FreshStatics();
+        UnityEngine.Random.InitState(7);
         Time.timeScale = 1;
         PlayerPrefs.Reload();
         Engine.LoadScene(scene);
