@@ -53,6 +53,7 @@ public class FightTests
         Play.Do("click GUIINGAME.handler_Skill_Default", "wait 0.8");
         Assert.True(gui.hero.mana < mana);
         Assert.Equal(enemy.hp_Start - gui.hero.LIST_INFO_SKILL[0].damage, enemy.hp);
+        Play.Do("wait 0.5");
         Assert.True(gui.img_hp_enemy.fillAmount < 1);
 
         Shoot(15);
