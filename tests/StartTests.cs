@@ -108,3 +108,33 @@ public class TutorialSceneTests
         Assert.True(hero.imgManaPlayer.fillAmount < 1);
     }
 }
+
+public class TutorialStepTests
+{
+    [Fact]
+    public void AdvancePromptShowsOnceFromFormTwoAndPausesTouchUntilPlay()
+    {
+        Play.NewPlayer();
+        var tut = Play.Get<TutorialController>();
+        Play.Do("wait 1", "click TutorialController.showObjAdvance1");
+        Assert.False(tut.objAdvance1.activeSelf);
+
+        PlayerPrefs.SetInt("NUMBER_SSJ_SONGOKU", 2);
+        Play.Do("click TutorialController.showObjAdvance1");
+        Assert.True(tut.objAdvance1.activeSelf);
+        Assert.Equal("YES", Play.Str("DONE_TUT_ADVANCE"));
+        Assert.True(GameSave.isPauseTouch);
+        Play.Do("click TutorialController.playTouch");
+        Assert.False(GameSave.isPauseTouch);
+    }
+
+    [Fact]
+    public void RateThanksCountsAndOpensTheStore()
+    {
+        Play.NewPlayer();
+        string printed = Play.Do("wait 1", "click RateController.Rate");
+        Assert.Contains("OpenURL: market://details?id=", printed);
+        Assert.Equal("YES", Play.Str("CLICK_RATE"));
+        Assert.Equal(2, Play.Int("NUM_DONE_RATE"));
+    }
+}
