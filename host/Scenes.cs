@@ -14,40 +14,7 @@ public static partial class Scenes
     {
         foreach (var (name, build) in new (string, Action)[] { ("loading", Loading), ("menu", Menu), ("leveleditor", LevelEditorScene), ("tutorial", Tutorial) })
         {
-            Engine.RegisterScene(name, () =>
-            {
-                build();
-                Serialized();
-            });
-        }
-    }
-
-    // As Unity's serializer does, every serialized list, array or string that the scene left null
-    // loads empty (the generic filler then handles the engine-object fields).
-    static void Serialized()
-    {
-        foreach (MonoBehaviour mb in Engine.AllComponents(typeof(MonoBehaviour)))
-        {
-            foreach (var f in Wiring.SerializedFields(mb.GetType()))
-            {
-                var t = f.FieldType;
-                if (f.GetValue(mb) != null)
-                {
-                    continue;
-                }
-                if (t == typeof(string))
-                {
-                    f.SetValue(mb, "");
-                }
-                else if (t.IsArray)
-                {
-                    f.SetValue(mb, Array.CreateInstance(t.GetElementType(), 0));
-                }
-                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    f.SetValue(mb, Activator.CreateInstance(t));
-                }
-            }
+            Engine.RegisterScene(name, build);
         }
     }
 

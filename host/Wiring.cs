@@ -37,13 +37,22 @@ public static class Wiring
                     yield return f;
     }
 
+    /// <summary>Fills a component's empty serialized fields: a list, array or string loads empty, as
+    /// Unity's serializer does; an engine object field gets the scene's one or a placeholder.</summary>
     public static void Fill(MonoBehaviour mb)
     {
         foreach (var f in SerializedFields(mb.GetType()))
         {
-            if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.GetValue(mb) != null) continue;
-            var v = Make(f.FieldType, f.Name, mb);
-            if (v != null) f.SetValue(mb, v);
+            var t = f.FieldType;
+            if (f.GetValue(mb) != null) continue;
+            if (t == typeof(string)) f.SetValue(mb, "");
+            else if (t.IsArray) f.SetValue(mb, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(mb, Activator.CreateInstance(t));
+            else if (typeof(Object).IsAssignableFrom(t))
+            {
+                var v = Make(t, f.Name, mb);
+                if (v != null) f.SetValue(mb, v);
+            }
         }
     }
 
