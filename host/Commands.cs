@@ -1,4 +1,4 @@
-// The host's typed commands, in place of taps: click, wait, key, touch, show, prefs, scene.
+// The host's typed commands, in place of taps: click, wait, key, touch, show, on, prefs, scene.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -11,6 +11,9 @@ using Object = UnityEngine.Object;
 public static class Commands
 {
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+    /// <summary>The object whose components click and show use (set by "on NAME"); null for the first active one.</summary>
+    static string on;
 
     public static void Run(string line)
     {
@@ -25,6 +28,7 @@ public static class Commands
                 case "key": Input.PressKey(Enum.Parse<KeyCode>(arg, true)); break;
                 case "touch": Input.Tap(float.Parse(w[1], Inv), float.Parse(w[2], Inv)); break;
                 case "show": Show(arg); break;
+                case "on": on = arg; break;
                 case "prefs":
                     var p = PlayerPrefs.Peek(arg);
                     Console.WriteLine(p == null ? arg + " is not set" : arg + " = " + Fmt(p.Value.value) + " (" + p.Value.type + ")");
@@ -49,13 +53,14 @@ public static class Commands
         return t ?? throw new ArgumentException("no component type " + name);
     }
 
-    /// <summary>The scene's component of that type, an active one first.</summary>
+    /// <summary>The scene's component of that type (on the object that "on" names, if any), an active one first.</summary>
     public static Component Find(string typeName)
     {
         var t = FindType(typeName);
         var all = Engine.AllComponents(t);
+        if (on != null) all = all.Where(c => c.name == on).ToList();
         return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault()
-            ?? throw new ArgumentException("no " + typeName + " in the scene");
+            ?? throw new ArgumentException("no " + typeName + (on == null ? " in the scene" : " on " + on));
     }
 
     static void Click(string target, string arg)
@@ -105,7 +110,7 @@ public static class Commands
             case Object o when !o: return "null (destroyed)";
             case GameObject g: return g.name + " (" + State(g) + ")";
             case Text t: return "Text " + t.name + " \"" + t.text + "\"";
-            case Image i: return "Image " + i.name + " fill " + Fmt(i.fillAmount);
+            case Image i: return "Image " + i.name + " fill " + Fmt(i.fillAmount) + " sprite " + (i.sprite ? i.sprite.name : "null");
             case Component k: return k.GetType().Name + " on " + k.name;
             case Object a: return a.GetType().Name + " " + a.name;
             case string s: return "\"" + s + "\"";

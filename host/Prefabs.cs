@@ -1,5 +1,6 @@
 // Host part (stand-in for the editor's prefab assets): builds the hero and enemy prefabs that
-// GameController loads with Resources.Load(namePath + hero type / enemy name), and the fight's
+// GameController loads with Resources.Load(namePath + hero type / enemy name), each enemy's blank
+// picture under AvatarEnemy/ (ReadyController and GUIINGAME pick them by name), and the fight's
 // scene markers (_target_* objects, pointMove) that PlayerNPC and Enemy find by name and tag.
 using System;
 using System.Collections;
@@ -20,6 +21,7 @@ static class Prefabs
         {
             foreach (var h in new[] { DEFINE.SONGOKU, DEFINE.VEGETA }) Resources.RegisterPrefab(Path + h, Hero(h));
             foreach (var n in ENEMYDEFINE.NAMES) Resources.RegisterPrefab(Path + n, Enemy(n));
+            foreach (var n in ENEMYDEFINE.NAMES) Resources.Register("AvatarEnemy/" + n, Resources.Blank(typeof(Sprite), n));
         });
     }
 

@@ -128,9 +128,11 @@ public static partial class Scenes
         p.LIST_INFO_SKILL = Rows(5, i => new PlayerNPCTutorial.InfoSkill { nameSkill = "SKILL " + (i + 1) }).ToArray();
         var point = Go("pointSkill", g);
         p.pointSkill = point;
+        // Both sides' shots carry a plain Skill, so both take Skill's own tag: a skill_enemy shot
+        // must carry a SkillEnemy.
         Func<string, GameObject> shot = n =>
         {
-            var s = Go(n, point, false, tag == "Hero" ? "skill_hero" : "skill_enemy");
+            var s = Go(n, point, false, "skill_hero");
             s.AddComponent<Rigidbody2D>();
             s.AddComponent<CircleCollider2D>();
             var sk = s.AddComponent<Skill>();

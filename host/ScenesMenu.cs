@@ -225,7 +225,8 @@ public static partial class Scenes
     }
 
     // Daily missions on objDaily and trophies on objGame, one ArchieUI row per mission that
-    // DailyArchieClass and Archie build, each named by its 1-based number (getValueBackupMission).
+    // DailyArchieClass and Archie build, each named by its 1-based number (getValueBackupMission),
+    // laid out unclaimed: btnGet shown, btnDone hidden.
     static void Missions(GameObject panel)
     {
         var mc = panel.GetComponent<MissionController>();
@@ -238,6 +239,8 @@ public static partial class Scenes
         {
             var a = Add<ArchieUI>(parent, (i + 1).ToString());
             a.isMissionDaily = daily;
+            a.btnGet = Go("btnGet", a.gameObject);
+            a.btnDone = Go("btnDone", a.gameObject, false);
             return a;
         });
         mc.dailyMission.listUI = rows(mc.objDaily, 4, true);

@@ -95,6 +95,7 @@ namespace UnityEngine
         public static void AsGameCode(Action a) { bool was = inFrame; inFrame = true; try { a(); } finally { inFrame = was; } }
 
         // ---- the frame ----
+        /// <summary>Runs frames for that much game time, as fast as it can, but in real time while a web request is pending.</summary>
         public static void Run(float seconds)
         {
             double left = seconds; int guard = 0;
@@ -103,6 +104,7 @@ namespace UnityEngine
                 float f = FrameTime;
                 if (Time.timeScale > 0 && left < f * Time.timeScale) f = (float)left / Time.timeScale;
                 Step(f);
+                if (Networking.UnityWebRequest.pending > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(f));
                 left -= Time.timeScale > 0 ? dt : udt;
             }
         }

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -91,7 +92,14 @@ namespace UnityEngine.Networking
             return redirect.TrimEnd('/') + u.PathAndQuery;
         }
 
-        public AsyncOperation Send() => new AsyncOperation { task = Task.Run(Run) };
+        /// <summary>Requests sent and not yet answered; while there are any, Engine.Run keeps to real time.</summary>
+        internal static int pending;
+
+        public AsyncOperation Send()
+        {
+            Interlocked.Increment(ref pending);
+            return new AsyncOperation { task = Task.Run(Run) };
+        }
         public AsyncOperation SendWebRequest() => Send();
 
         async Task Run()
@@ -109,6 +117,7 @@ namespace UnityEngine.Networking
                 error = e is TaskCanceledException ? "Request timeout" : e.InnerException?.Message ?? e.Message;
             }
             downloadHandler.isDone = true; isDone = true;
+            Interlocked.Decrement(ref pending);
         }
 
         public void Dispose() { }
