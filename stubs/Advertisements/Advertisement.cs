@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements; the ad service can't be had
-// here): ads are ready as soon as the service is initialized, and a shown ad finishes at once.
+// here): ads are ready as soon as the service is initialized, unless ADS_NO_FILL lists "unity"
+// (read at each ask), and a shown ad finishes at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,8 +23,8 @@ namespace UnityEngine.Advertisements
             Debug.Log("[ads] unity ads initialized, game " + gameId);
         }
 
-        public static bool IsReady() => isInitialized;
-        public static bool IsReady(string placementId) => isInitialized;
+        public static bool IsReady() => IsReady(null);
+        public static bool IsReady(string placementId) => isInitialized && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",unity,");
 
         public static void Show(string placementId, ShowOptions options)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads plugin (the ad service can't be had here): ads load at once
-// and raise OnAdLoaded; a shown interstitial logs, closes at once and unloads; a shown rewarded
-// video opens, starts, rewards and closes at once, then stays unloaded until LoadAd is called again.
+// and raise OnAdLoaded, yet count as unloaded while ADS_NO_FILL lists "admob" (read at each ask);
+// a shown interstitial logs, closes at once and unloads; a shown rewarded video opens, starts,
+// rewards and closes at once, then stays unloaded until LoadAd is called again.
 using System;
 using UnityEngine;
 
@@ -43,11 +44,11 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded() => loaded && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",admob,");
 
         public void Show()
         {
-            if (!loaded) return;
+            if (!IsLoaded()) return;
             loaded = false;
             Debug.Log("[ads] interstitial shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
@@ -77,11 +78,11 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded() => loaded && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",admob,");
 
         public void Show()
         {
-            if (!loaded) return;
+            if (!IsLoaded()) return;
             loaded = false;
             Debug.Log("[ads] rewarded video shown");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
