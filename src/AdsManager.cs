@@ -261,6 +261,9 @@ public class AdsManager : MonoBehaviour
         // reuses the same object.
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().Build();
+        // Off first, so each handler is on once however often a video is requested; OnDestroy
+        // could otherwise take off only one of several.
+        OnDestroy();
         this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
         this.rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
         this.rewardBasedVideo.OnAdStarted += this.HandleRewardBasedVideoStarted;
@@ -269,6 +272,19 @@ public class AdsManager : MonoBehaviour
         this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
         this.rewardBasedVideo.LoadAd(request, adUnitId);
         this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
+    }
+
+    void OnDestroy()
+    {
+        // The shared instance outlives this manager; left on it, these handlers would grant every
+        // later video a second time through this manager's checkReward.
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        RewardBasedVideoAd.Instance.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        RewardBasedVideoAd.Instance.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+        RewardBasedVideoAd.Instance.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
     }
 
     public bool adsIsReady()

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,42 @@ public class AdsTests
         // A reload of the menu, as after a match, still grants one reward a video.
         Play.Do("scene menu", "wait 0.5", "click DialogController.watchVideo WATCH_READYPLAY");
         Assert.Equal(3, Play.Int("WATCHVIDEO"));
+    }
+
+    [Fact]
+    public void WithoutUnityAdsAVideoAfterAMenuReloadPaysOnceThroughAdMob()
+    {
+        Environment.SetEnvironmentVariable("ADS_NO_FILL", "unity");
+        try
+        {
+            Play.NewPlayer();
+            Play.Do("wait 1", "click DialogController.watchVideo LUCKY_WHEEL", "scene menu", "wait 0.5");
+            Assert.Contains("[ads] rewarded video shown", Play.Do("click DialogController.watchVideo LUCKY_WHEEL"));
+            Assert.Equal(2, Play.Int("SPIN"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
+        }
+    }
+
+    [Fact]
+    public void WithNeitherNetworkFilledAVideoOpensTheNotReadyDialog()
+    {
+        Environment.SetEnvironmentVariable("ADS_NO_FILL", "unity,admob");
+        try
+        {
+            Play.NewPlayer();
+            var dialogs = Play.Get<DialogController>();
+            Play.Do("wait 1", "click DialogController.watchVideo WATCH");
+            Assert.True(dialogs.dialogVideoNotReady.activeSelf);
+            Play.Do("click DialogController.watchVideo WATCH_TRANSFORM");
+            Assert.True(dialogs.dialogVideoNotReady_transform.activeSelf);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
+        }
     }
 
     [Fact]
