@@ -156,7 +156,7 @@ public class PlayController : MonoBehaviour {
 						int notDownLevel = GameSave.ReadPlayerPrefebsInt ("NOTDOWNLEVEL");
 						if (notDownLevel == 1) {
 							yEnd = yStart;
-							lvSave = lv;
+							lvSave = lv + 1;
 							Invoke ("load", 1.0f);
 						} else {
 							yEnd = 290 + (lv - 1) * 400;

@@ -88,6 +88,19 @@ public class FightTests
     }
 
     [Fact]
+    public void NotDownLevelBoughtKeepsTheLevelLostAt()
+    {
+        Play.NewPlayer();
+        Restart(("GOKU_LEVEL_PLAY_NORMAL", 3));
+        Fight();
+        Play.Do("click GUIINGAME.pauseGame", "click GUIINGAME.btnHome", "wait 6");
+        Assert.True(UIController.ins.objLose.activeSelf);
+        Play.Do("click UIController.buyDownLevel");
+        Assert.Equal("Lv 3", Fight().txtLevel.text);
+        Assert.Equal(3, Play.Int("GOKU_LEVEL_PLAY_NORMAL"));
+    }
+
+    [Fact]
     public void PauseStopsTimeAndHomeOrReplayLeaveTheFight()
     {
         Play.NewPlayer();
