@@ -82,13 +82,13 @@ public class TrophyMissionController : MonoBehaviour
 
     public string getValBackup()
     {
+        str = string.Empty;
         for (int i = 0; i < listUI.Count; i++)
         {
             // Each entry adds a trailing comma, so three missions give "a,b,c," and a split yields
             // an empty last item.
             str = str + listUI[i].getValueBackupMission() + ",";
         }
-        // str is a field that is never cleared here, so a second call appends to the first result.
         GameSave.strTrophy = str;
         return str;
     }

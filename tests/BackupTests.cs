@@ -82,6 +82,28 @@ public class BackupTests
     }
 
     [Fact]
+    public void ASecondBackupSendsTheTrophiesAsTheyAreThen()
+    {
+        Play.NewPlayer();
+        Environment.SetEnvironmentVariable("UNITY_WEB_REDIRECT", Server());
+        Environment.SetEnvironmentVariable("SIGNIN_USER_ID", "player-" + Guid.NewGuid());
+        var data = Play.Get<DataController>();
+        Play.Do("wait 1", "click UIController.openMission", "click MissionController.select 1", "click DataController.loginFB", "click DataController.confirmBackup");
+        WaitForReply(() => data.dialogSuccess.activeSelf);
+
+        // A trophy claimed after the first backup goes with the second.
+        PlayerPrefs.SetString("REWARD_COLLECT_1000_GOLD_IN_GAMEPLAY", "rewardedddd");
+        foreach (string step in new[] { "confirmBackup", "confirmRestore" })
+        {
+            data.dialogSuccess.SetActive(false);
+            Play.Do("click DataController." + step);
+            WaitForReply(() => data.dialogSuccess.activeSelf);
+        }
+        Assert.Equal("Restore data success !", data.txtSuccessDialog.text);
+        Assert.Equal(1, DataHelper.ins.listTrophy[39]);
+    }
+
+    [Fact]
     public void BackupWithTheServerDownShowsTheFailure()
     {
         Play.NewPlayer();
