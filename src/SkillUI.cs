@@ -33,6 +33,7 @@ public class SkillUI : MonoBehaviour {
         sh = GameSave.getSkill(gameObject.name);
         levelSkill = sh.levelUpgrade;
         txtLvSkillUpgraded.gameObject.SetActive(sh.levelUpgrade >= 1);
+        txtLvSkillUpgraded.text = levelSkill.ToString();
         // Capped at 10; cost is price * (level + 1) and the bonus is 5% per level, e.g. level 3
         // shows "+ 20 %( Level 4/10 )".
         levelSkill = levelSkill < 10 ? levelSkill : 10;

@@ -138,6 +138,17 @@ public class ShopTests
     }
 
     [Fact]
+    public void SkillRowShowsTheSavedLevelAfterARestart()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click UIController.openSkill", "click SkillUI.upgrade");
+        Play.Restart();
+        Play.Do("click UIController.openSkill");
+        Assert.True(Skill(1).txtLvSkillUpgraded.gameObject.activeSelf);
+        Assert.Equal("1", Skill(1).txtLvSkillUpgraded.text);
+    }
+
+    [Fact]
     public void SkillUpgradeIsRefusedWithoutGoldOrTheForm()
     {
         Play.NewPlayer();
