@@ -138,7 +138,7 @@ public class UIController : MonoBehaviour {
 	void disableAnimSetting () {
 		// Zero Y scale hides the settings panel without deactivating it.
 		animSetting.gameObject.transform.localScale = new Vector2 (1.1f, 0);
-		setController.change ();
+		setController.isClick = false;
 	}
 
 	/// <summary>

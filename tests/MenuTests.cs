@@ -123,4 +123,14 @@ public class SettingsTests
         Assert.Equal("ON", Play.Str("CONTROL_SOUND"));
         Assert.Equal("ON", Play.Str("CONTROL_VIBRATE"));
     }
+
+    [Fact]
+    public void SettingsOpenAtTheFirstTapBackFromAnotherPanel()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click UIController.openMission", "click UIController.btnBackHome objMission", "click SettingController.clickSetting");
+        var settings = Play.Get<SettingController>();
+        Assert.True(settings.isClick);
+        Assert.Equal("open", settings.animatorSetting.currentState);
+    }
 }
