@@ -270,8 +270,10 @@ public class DailyGiftController : MonoBehaviour
 	/// </summary>
 	public void getRewardVideo ()
 	{
+		int checkin = PlayerPrefs.GetInt ("CHECKIN_DAYGIFT");
 		getAmountChild (idSelected - 1);
 		getReward ();
+		PlayerPrefs.SetInt ("CHECKIN_DAYGIFT", checkin);
 	}
 
 	bool isHaveData (string _val)

@@ -72,6 +72,35 @@ public class MenuTests
         Assert.Equal(0, Play.Int("DAY_" + (day - 1)));
         Assert.True(Play.Int("GOLD") > gold || Play.Int("PEACE_GREEN") > peas);
     }
+
+    [Fact]
+    public void DailyGiftOfAPastDayByVideoLeavesTodaysToClaim()
+    {
+        // A Monday has no past day in its week; a zone where today is another day gives one.
+        string tz = Environment.GetEnvironmentVariable("TZ");
+        if (DateTime.Today.DayOfWeek == DayOfWeek.Monday)
+        {
+            Environment.SetEnvironmentVariable("TZ", DateTime.UtcNow.AddHours(14).DayOfWeek == DayOfWeek.Monday ? "Etc/GMT+12" : "Etc/GMT-14");
+            TimeZoneInfo.ClearCachedData();
+        }
+        try
+        {
+            Play.NewPlayer();
+            PlayerPrefs.SetString("LASTDAY_DAYGIFT", DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy"));
+            PlayerPrefs.SetInt("CHECKIN_DAYGIFT", 1);
+            Play.Do("click UIController.openDailGift", "wait 0.5");
+            var gift = Play.Get<DailyGiftController>();
+            Play.Do("click DailyGiftController.onSelected " + (gift.dayInWeek - 2), "click DialogController.watchVideo GIFT");
+            Play.Do("click DailyGiftController.onSelected " + (gift.dayInWeek - 1));
+            Assert.True(gift.btnGet.activeSelf);
+            Assert.Equal(1, Play.Int("CHECKIN_DAYGIFT"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
 }
 
 public class LuckyWheelTests
