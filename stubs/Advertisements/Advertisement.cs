@@ -24,12 +24,18 @@ namespace UnityEngine.Advertisements
         }
 
         public static bool IsReady() => IsReady(null);
-        public static bool IsReady(string placementId) => isInitialized && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",unity,");
+        public static bool IsReady(string placementId) => isInitialized && !NoFill.Lists("unity");
 
         public static void Show(string placementId, ShowOptions options)
         {
             if (isInitialized) Debug.Log("[ads] unity ad shown: " + placementId);
             options?.resultCallback?.Invoke(isInitialized ? ShowResult.Finished : ShowResult.Failed);
         }
+    }
+
+    /// <summary>The setting ADS_NO_FILL, read at each ask: a comma list of the ad networks ("unity", "admob") that have no ad.</summary>
+    static class NoFill
+    {
+        internal static bool Lists(string network) => ("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains("," + network + ",");
     }
 }

@@ -44,7 +44,7 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",admob,");
+        public bool IsLoaded() => loaded && !UnityEngine.Advertisements.NoFill.Lists("admob");
 
         public void Show()
         {
@@ -78,7 +78,7 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded && !("," + Environment.GetEnvironmentVariable("ADS_NO_FILL")?.Replace(" ", "") + ",").Contains(",admob,");
+        public bool IsLoaded() => loaded && !UnityEngine.Advertisements.NoFill.Lists("admob");
 
         public void Show()
         {
