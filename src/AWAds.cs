@@ -36,8 +36,8 @@ public class AWAds : MonoBehaviour
     void Start()
     {
         rect = GetComponent<RectTransform>();
-        reCall();
         os = "android";
+        reCall();
     }
 
     public void reCall()
@@ -132,6 +132,7 @@ public class AWAds : MonoBehaviour
                 move = true;
             }
         }
+        request.Dispose();
     }
 
     private void Update()

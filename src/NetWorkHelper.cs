@@ -44,6 +44,7 @@ public class NetWorkHelper : MonoBehaviour
                 onSuccess.Invoke(www.downloadHandler.text);
             }
         }
+        www.Dispose();
     }
 
 

@@ -66,6 +66,7 @@ public class YMonobehaviour : MonoBehaviour {
             if (onSuccess != null)
                 onSuccess(request.downloadHandler.text);
         }
+        request.Dispose();
     }
 
     IEnumerator downloadPicture(string url, System.Action<Sprite> callBack)
@@ -86,6 +87,7 @@ public class YMonobehaviour : MonoBehaviour {
             // callBack is not null-checked, and on error it is never invoked.
             callBack(someSprite);
         }
+        request.Dispose();
     }
 
     #endregion POST - DOWNLOAD
@@ -100,7 +102,7 @@ public class YMonobehaviour : MonoBehaviour {
         float t = 0f;
         float cur = startValue;
         // t grows by frame time, so the last onUpdate usually falls short of endValue; onCompleted
-        // gets that last value, not endValue.
+        // gets endValue itself.
         while (t <= duration)
         {
             // With a duration of 0, t / duration is 0 / 0 on the first frame, so cur is NaN.
@@ -114,6 +116,6 @@ public class YMonobehaviour : MonoBehaviour {
         }
 
         if (onCompleted != null)
-            onCompleted(cur);
+            onCompleted(endValue);
     }
 }
