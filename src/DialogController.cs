@@ -201,6 +201,7 @@ public class DialogController : MonoBehaviour
     {
         dialogX2.SetActive(true);
         txtGoldX2.text = GameSave.goldX2.ToString();
+        txtExpX2.text = GameSave.expX2.ToString();
         GameSave.addGold(GameSave.goldX2);
         GameSave.addExp(GameSave.expX2);
         runAdudioAlert(_clipSuccess);
@@ -234,6 +235,7 @@ public class DialogController : MonoBehaviour
     public void showDialogNewGame()
     {
         GameSave.isShowNewGameDialog = true;
+        dialogNewGame.SetActive(true);
         runAdudioAlert(_clipAlert);
 
     }

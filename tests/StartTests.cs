@@ -76,6 +76,15 @@ public class StartTests
     }
 
     [Fact]
+    public void EveryFifthGameShowsTheNewGameDialog()
+    {
+        Play.NewPlayer();
+        PlayerPrefs.SetInt("NUM_NEWGAME", 4);
+        Play.Do("wait 1", "click UIController.openWin");
+        Assert.True(Play.Get<DialogController>().dialogNewGame.activeSelf);
+    }
+
+    [Fact]
     public void KeyCWritesAScreenshot()
     {
         Play.NewPlayer();
