@@ -88,10 +88,16 @@ public class SkillUI : MonoBehaviour {
         Debug.Log("show Max: " +gameObject.name+"lv: "+levelSkill);
     }
     /// <summary>
-    /// Charges a flat 500 whatever the level's price.
+    /// Charges the shown cost, price * (level + 1), when the gold covers it.
     /// </summary>
     public void accept()
     {
+        int _need = sh.price * (levelSkill + 1);
+        if (GameSave.getGold() < _need)
+        {
+            DialogController.ins.showDialogNotEnoughtGold_Upgrade();
+            return;
+        }
         levelSkill++;
         sh.addLevelUpgrade(1);
 
@@ -101,8 +107,8 @@ public class SkillUI : MonoBehaviour {
         levelSkill = levelSkill < 10 ? levelSkill : 10;
         txtNeedGold.text = ((-sh.price) * (levelSkill + 1)).ToString();
         txtDamage.text = "+ " + 5 * (levelSkill + 1) + " %( Level " + (levelSkill + 1) + "/10 )";
-        USC.upgrade(500);
-        GameSave.addGold(-500);
+        USC.upgrade(_need);
+        GameSave.addGold(-_need);
         Top.ins.getCurrentGold();
     }
 
@@ -123,7 +129,7 @@ public class SkillUI : MonoBehaviour {
                 if (_gold >= _need)
                 {
                     levelSkill++;
-                    txtLvSkillUpgraded.gameObject.SetActive(sh.levelUpgrade >= 1);
+                    txtLvSkillUpgraded.gameObject.SetActive(levelSkill >= 1);
                     txtLvSkillUpgraded.text = levelSkill.ToString();
                     // The level is saved before the labels and gold change.
                     sh.addLevelUpgrade(1);

@@ -167,6 +167,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void SkillAcceptPaysTheShownCostOnlyWhenTheGoldCoversIt()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "click UIController.openSkill");
+        Skill(2).accept();
+        Assert.Equal(750, Play.Int("GOLD"));
+        Assert.Equal(1, GameSave.getLevelSkill("SKILL 2"));
+
+        Skill(2).accept();
+        Assert.True(Play.Get<DialogController>().notEnoughtGoldDialogUpgrade.activeSelf);
+        Assert.Equal(750, Play.Int("GOLD"));
+        Assert.Equal(1, GameSave.getLevelSkill("SKILL 2"));
+    }
+
+    [Fact]
     public void CoinTabsSwitchAndScroll()
     {
         Play.NewPlayer();
