@@ -40,7 +40,7 @@ public class Scroll : MonoBehaviour
     void FixedUpdate()
     {
         pos = myTrans.localPosition.y - myPanel.clipOffset.y;
-        dist = Mathf.Clamp(0, Mathf.Abs(pos), cellWidth);
+        dist = Mathf.Clamp(Mathf.Abs(pos), 0, cellWidth);
         // Reduces to cellWidth - 0.35 * dist; e.g. val 200 and dist 40 give 186.
         myWidget.height = System.Convert.ToInt32((cellWidth - (dist * downScale)) / cellWidth * cellWidth);
         // After rounding, this holds only while 0.35 * dist is about 1.5 to 2.5.

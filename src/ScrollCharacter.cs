@@ -43,7 +43,7 @@ public class ScrollCharacter : MonoBehaviour {
 	
 	void FixedUpdate(){
 		pos = myTrans.localPosition.x - myPanel.clipOffset.x;
-		dist = Mathf.Clamp (0, Mathf.Abs (pos), cellWidth);
+		dist = Mathf.Clamp (Mathf.Abs (pos), 0, cellWidth);
 		// Equals 405 - 0.35 * dist; e.g. dist 100 gives 370.
 		myWidget.width = System.Convert.ToInt32 ((cellWidth - (dist * downScale))/cellWidth*cellWidth);
         // Full width needs 0.35 * dist under 0.5, so dist below about 1.4.

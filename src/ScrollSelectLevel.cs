@@ -37,7 +37,7 @@ public class ScrollSelectLevel : MonoBehaviour {
 
 	void FixedUpdate(){
 		pos = myTrans.localPosition.x - myPanel.clipOffset.x;
-		dist = Mathf.Clamp (0, Mathf.Abs (pos), cellWidth);
+		dist = Mathf.Clamp (Mathf.Abs (pos), 0, cellWidth);
 		// Equals cellWidth - 0.35 * dist, rounded; e.g. cellWidth 300 and dist 100 give 265.
 		int val = Convert.ToInt32 ((cellWidth - (dist * downScale))/cellWidth*cellWidth);
         if (val == cellWidth)
