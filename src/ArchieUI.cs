@@ -137,8 +137,8 @@ public class ArchieUI : MonoBehaviour
         valEnd = val;
     }
     /// <summary>
-    /// A server value that differs from the local claim state clears the saved claim and takes one
-    /// achievement back.
+    /// A server value that differs from the local claim state clears the saved claim; a claimed
+    /// trophy row also takes its achievement back.
     /// </summary>
     public void clearMission()
     {
@@ -151,7 +151,10 @@ public class ArchieUI : MonoBehaviour
             imgBtnGet.sprite = DialogController.ins.spNotEnoughtCondition;
             isMax = false;
             imgFill.fillAmount = 0;
-            GameSave.addArchivement(-1);
+            if (valStart == 1 && !isMissionDaily)
+            {
+                GameSave.addArchivement(-1);
+            }
         }
         else
         {

@@ -111,9 +111,11 @@ public class MissionTests
         Claim(mc.dailyMission.listUI[0]);
         int trophies = Play.Int("ARCHIVEMENT");
 
-        // The backup has nothing claimed; the rows claimed since are cleared.
+        // The backup has only trophy 1 claimed; the rows that differ are cleared, and only a
+        // claimed trophy takes its achievement back.
         DataHelper.ins.listDaily = new List<int> { 0, 0, 0, 0 };
         DataHelper.ins.listTrophy = Enumerable.Repeat(0, 42).ToList();
+        DataHelper.ins.listTrophy[0] = 1;
         GameSave.isClickRestore = true;
         Play.Do("click MissionController.select 0");
         var row = mc.dailyMission.listUI[0];
@@ -121,13 +123,14 @@ public class MissionTests
         Assert.True(row.btnGet.activeSelf && !row.btnDone.activeSelf);
         Assert.Equal("0/1000", row.txtPercent.text);
         Assert.Equal(0, Play.Int("DAY_COLLECT_1000_GOLD"));
+        Assert.Equal(trophies, Play.Int("ARCHIVEMENT"));
 
         GameSave.isClickRestore = true;
         Play.Do("click MissionController.select 1");
         row = mc.trophyMission.listUI[39];
         Assert.Equal("", Play.Str("REWARD_COLLECT_1000_GOLD_IN_GAMEPLAY"));
         Assert.True(row.btnGet.activeSelf && !row.btnDone.activeSelf);
-        Assert.Equal(trophies - 2, Play.Int("ARCHIVEMENT"));
+        Assert.Equal(trophies - 1, Play.Int("ARCHIVEMENT"));
         Assert.False(GameSave.isClickRestore);
     }
 }
