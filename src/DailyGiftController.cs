@@ -57,6 +57,7 @@ public class DailyGiftController : MonoBehaviour
 
 	void OnEnable ()
 	{
+		StartCoroutine (checkTimeOut ());
 		StartCoroutine (getData ());
 	}
 

@@ -101,6 +101,24 @@ public class MenuTests
             TimeZoneInfo.ClearCachedData();
         }
     }
+
+    [Fact]
+    public void DailyGiftWithNoNetworkShowsTheNetworkDialogAfterTheWait()
+    {
+        Play.NewPlayer();
+        Environment.SetEnvironmentVariable("UNITY_OFFLINE", "1");
+        try
+        {
+            Play.Do("click UIController.openDailGift", "wait 11");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_OFFLINE", null);
+        }
+        var gift = Play.Get<DailyGiftController>();
+        Assert.False(gift.objLoading.activeSelf);
+        Assert.True(gift.notNetworkDialog.activeSelf);
+    }
 }
 
 public class LuckyWheelTests

@@ -42,7 +42,8 @@ namespace UnityEngine
         public static string identifier => Environment.GetEnvironmentVariable("UNITY_APP_IDENTIFIER") ?? "com.DefaultCompany.Game";
         public static string dataPath => Directory.GetCurrentDirectory();
         public static string persistentDataPath => Directory.GetCurrentDirectory();
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        // UNITY_OFFLINE=1 reports no connection.
+        public static NetworkReachability internetReachability => Environment.GetEnvironmentVariable("UNITY_OFFLINE") == "1" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; }
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
         public static void Quit() => Console.WriteLine("Application.Quit");
