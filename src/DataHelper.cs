@@ -172,6 +172,7 @@ public class DataHelper : YMonobehaviour
         GameSave.WritePlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE", lvPlay[3]);
 
         //levelskill
+        listLvSkill.Clear();
         listLvSkill.AddRange(lvSkill);
         for (int i = 0; i < listNameSkill.Count && i < listLvSkill.Count; i++)
         {
@@ -185,9 +186,11 @@ public class DataHelper : YMonobehaviour
         }
 
         //daily
+        listDaily.Clear();
         listDaily.AddRange(daily);
 
         //trophy
+        listTrophy.Clear();
         listTrophy.AddRange(trophy);
         
         //So tuan
