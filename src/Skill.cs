@@ -39,6 +39,7 @@ public class Skill : MonoBehaviour {
 
 	public SpriteRenderer _sp;
 	float speedSave;
+	bool isConfigTime;
 
 	public AudioSource _souce;
 	public AudioClip clipNormal;
@@ -73,7 +74,9 @@ public class Skill : MonoBehaviour {
 			transform.parent = null;
 		}
 		thisTransform.localScale = new Vector2 (scaleParent, scaleParent);
-		// Fallback end of life; destroy only resets if the object is still active.
+		// Fallback end of life; destroy only resets if the object is still active. A throw that
+		// ended early leaves its own call pending, so it is cancelled first.
+		CancelInvoke ("destroy");
 		Invoke ("destroy", timeAlive);
 		// The scale above uses the serialized reference, which must already be assigned on first
 		// enable.
@@ -99,14 +102,17 @@ public class Skill : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Scales only skills with a start delay, and does so on every enable, so timeDelay and
-	/// timeAlive compound across reuses; speed gains 10 each time.
+	/// Scales only skills with a start delay: timeDelay and timeAlive once, at the first enable,
+	/// so they don't compound across reuses; speed gains 10 each time and resetEffect takes it back.
 	/// </summary>
 	void configGame () {
 		if (timeDelay > 0f) {
-			timeDelay *= GameSave.config_timeControl_enemy;
+			if (!isConfigTime) {
+				isConfigTime = true;
+				timeDelay *= GameSave.config_timeControl_enemy;
+				timeAlive *= GameSave.config_timeControl_enemy;
+			}
 			speed += 10;
-			timeAlive *= GameSave.config_timeControl_enemy;
 		}
 	}
 
@@ -252,7 +258,8 @@ public class Skill : MonoBehaviour {
 		isActive = false;
 		// Delayed skills re-arm the delay and re-show objDisable for the next use.
 		if (timeDelay > 0f) {
-			objDisable.SetActive (true);
+			if (objDisable != null)
+				objDisable.SetActive (true);
 			isDelay = true;
 		}
 		if (isReturn) {
@@ -275,7 +282,7 @@ public class Skill : MonoBehaviour {
 			roThis.enabled = isRotate ();
 
 		if (!isRotate ())
-			transform.Rotate (Vector3.zero);
+			transform.rotation = Quaternion.identity;
 
 		// The same index picks both the end effect and the trail material, so both lists must line
 		// up.

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SkillTests
+{
+    /// <summary>From the home screen, at the saved level and form, to the first moment of play.</summary>
+    static GUIINGAME Fight(int level, int form = 1)
+    {
+        Play.NewPlayer();
+        PlayerPrefs.SetInt("GOKU_LEVEL_PLAY_NORMAL", level);
+        PlayerPrefs.SetInt("NUMBER_SSJ_SONGOKU", form);
+        PlayerPrefs.SetString("DONE_TUT_SSJ", "YES");
+        PlayerPrefs.SetString("DONE_TUT_KAIOKEN", "YES");
+        PlayerPrefs.Save();
+        Play.Restart();
+        Play.Do("click UIController.playNormal", "wait 3.5", "click ReadyController.play", "wait 6");
+        for (int i = 0; i < 10 && !GameController.isStartGame; i++)
+        {
+            Play.Do("wait 0.5");
+        }
+        Assert.True(GameController.isStartGame);
+        return GUIINGAME.ins;
+    }
+
+    /// <summary>Waits until the enemy's armour is up (want true) or down again.</summary>
+    static void Armour(Enemy enemy, bool want)
+    {
+        for (int i = 0; i < 300 && enemy.objProtect.activeSelf != want; i++)
+        {
+            Play.Do("wait 0.1");
+        }
+        Assert.Equal(want, enemy.objProtect.activeSelf);
+    }
+
+    /// <summary>A hidden object with the component, its fields set by name as a prefab holds them.</summary>
+    static T Make<T>(string name, params (string field, object value)[] fields) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var c = go.AddComponent<T>();
+        foreach (var (field, value) in fields)
+        {
+            typeof(T).GetField(field).SetValue(c, value);
+        }
+        return c;
+    }
+
+    static GameObject Child(GameObject parent, string name, bool on = true)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        go.SetActive(on);
+        return go;
+    }
+
+    [Fact]
+    public void KaiokenShotTakesTheTimeFactorOnceOverItsReuses()
+    {
+        var gui = Fight(1, 4);
+        for (int i = 0; i < 5; i++)
+        {
+            Play.Do("click GUIINGAME.hanlder_Skill_SSJJ", "wait 0.1");
+        }
+        var enemy = GameController.instance.enemy.GetComponent<Enemy>();
+        var shots = gui.hero.list_skill_kaioken.Select(o => o.GetComponent<Skill>()).ToList();
+        // Two shots under each of two armour spells, so the first shot's object flies again.
+        for (int spell = 0; spell < 2; spell++)
+        {
+            Armour(enemy, true);
+            Play.Do("click GUIINGAME.hanlder_Skill_KaioKen", "wait 0.6", "click GUIINGAME.hanlder_Skill_KaioKen", "wait 0.1");
+            Armour(enemy, false);
+        }
+        Assert.Equal(enemy.hp_Start, enemy.hp);
+        Assert.All(shots, s => Assert.Equal((0.8f, 3.2f), (s.timeDelay, s.timeAlive)));
+    }
+
+    [Fact]
+    public void DelayedShotWithoutAReadyObjectGoesBackToItsPool()
+    {
+        Play.NewPlayer();
+        var pool = new GameObject("pool");
+        var shot = Make<Skill>("shot", ("timeDelay", 0.5f), ("isDelay", true), ("timeAlive", 1f), ("scaleParent", 1f),
+            ("_parent", pool.transform), ("listChild", new List<GameObject>()));
+        shot.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
+        shot.gameObject.AddComponent<CircleCollider2D>();
+        shot.thisTransform = shot.transform;
+        shot.child = Child(shot.gameObject, "child");
+        shot.gameObject.SetActive(true);
+        Play.Do("wait 1.2");
+        Assert.False(shot.gameObject.activeSelf);
+        Assert.Same(pool.transform, shot.transform.parent);
+    }
+}
