@@ -63,6 +63,7 @@ public class SkillKamejoko : MonoBehaviour {
     void OnEnable()
     {
         transform.parent = null;
+        isTrigger = false;
 
         listChild2[GameSave.numAttackSSJ].SetActive(true);
 
@@ -72,7 +73,7 @@ public class SkillKamejoko : MonoBehaviour {
 
     /// <summary>
     /// Called by SkillEnemy when an enemy shot hits the beam circle; isTrigger stops the timeout
-    /// reset.
+    /// reset of this use.
     /// </summary>
     public void collision()
     {

@@ -66,6 +66,7 @@ public class SkillKamejokoEnemy : MonoBehaviour {
     void OnEnable()
     {
         transform.parent = null;
+        isTrigger = false;
 
         child2.SetActive(true);
 

@@ -56,6 +56,24 @@ public class SkillTests
     }
 
     [Fact]
+    public void KamehamehaThatHitOnceStillEndsOnItsTimeoutLater()
+    {
+        var gui = Fight(6);
+        var enemy = GameController.instance.enemy.GetComponent<Enemy>();
+        var beam = gui.hero._skill_kamejoko_2;
+        Play.Do("click GUIINGAME.hanlder_Skill_Kamejoko", "wait 3");
+        Assert.True(enemy.hp < enemy.hp_Start);
+        Assert.False(beam.activeSelf);
+
+        // Under the armour the beam hits nothing, so its 2.5 s timeout puts it away.
+        Armour(enemy, true);
+        Play.Do("click GUIINGAME.hanlder_Skill_Kamejoko", "wait 1.5");
+        Assert.True(beam.activeSelf);
+        Play.Do("wait 2.7");
+        Assert.False(beam.activeSelf);
+    }
+
+    [Fact]
     public void KaiokenShotTakesTheTimeFactorOnceOverItsReuses()
     {
         var gui = Fight(1, 4);
@@ -91,5 +109,34 @@ public class SkillTests
         Play.Do("wait 1.2");
         Assert.False(shot.gameObject.activeSelf);
         Assert.Same(pool.transform, shot.transform.parent);
+    }
+
+    [Fact]
+    public void EnemyBeamThatHitOnceStillEndsOnItsTimeoutLater()
+    {
+        Play.NewPlayer();
+        var beam = Make<SkillKamejokoEnemy>("beam", ("timeAlive", 2f), ("listScaler", new List<ParticleScaler>()));
+        var go = beam.gameObject;
+        beam._parent = new GameObject("pool").transform;
+        beam.child = Child(go, "child");
+        beam.child2 = Child(go, "child2");
+        beam.effectEnd = Child(go, "end", false);
+        beam.vongXoayHut = Child(go, "vong");
+        beam._line = Child(go, "line").AddComponent<LineRenderer>();
+        var mover = Child(go, "mover", false);
+        beam.magicBeam = mover.AddComponent<MagicBeamScript>();
+        beam.magicBeam.beamStart = Child(mover, "start");
+        beam.magicBeam.beamEnd = Child(mover, "end");
+
+        go.SetActive(true);
+        Play.Do("wait 0.5");
+        // The hero's hit of the beam's circle.
+        SkillKamejokoEnemy.ins.collision();
+        Play.Do("wait 1.2");
+        Assert.False(go.activeSelf);
+
+        go.SetActive(true);
+        Play.Do("wait 2.2");
+        Assert.False(go.activeSelf);
     }
 }
