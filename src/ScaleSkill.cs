@@ -16,7 +16,7 @@ public class ScaleSkill : MonoBehaviour {
     private void OnEnable()
     {
         x = 0;
-        isRun = true;
+        isRun = false;
         StartCoroutine(scale(timeDelay));
     }
     private void Update()

@@ -21,6 +21,7 @@ public class Skill3Janembar : MonoBehaviour {
 		thisTrans.position = new Vector2 (-7, 1.5f);
 		thisTrans.localScale = new Vector2 (0.3f, 0.3f);
 		num = 0;
+		coll.enabled = true;
 		// Gives up after 1.5 s if nothing was caught.
 		StartCoroutine (check (1.5f));
 		for (int i = 0; i < listReady.Count; i++) {
@@ -50,7 +51,7 @@ public class Skill3Janembar : MonoBehaviour {
 
 	/// <summary>
 	/// num counts caught skills: 1 goes to slot 0, 2 to slot 2, 3 to slot 1; the third catch also
-	/// disables the field collider.
+	/// disables the field collider, which the next enable turns back on.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D coll) {
 		if (coll.tag.Equals ("skill_enemy")) {
@@ -62,7 +63,7 @@ public class Skill3Janembar : MonoBehaviour {
 				StartCoroutine (navigate (0.75f, coll.gameObject, 2));
 			}
 			if (num == 3) {
-				coll.enabled = false;
+				this.coll.enabled = false;
 				StartCoroutine (navigate (0.75f, coll.gameObject, 1));
 			}
 		}

@@ -35,6 +35,7 @@ public class SkillGiantKing : MonoBehaviour
 
     public void hitDone()
     {
+        CancelInvoke();
         thisTrans.SetParent(parent);
         thisTrans.localPosition = Vector2.zero;
         thisTrans.gameObject.SetActive(false);
@@ -50,10 +51,10 @@ public class SkillGiantKing : MonoBehaviour
     {
         if (this.gameObject.activeSelf)
         {
-            // These coroutines run on this object, which is disabled on the next lines, so they
-            // stop before they finish.
+            // With no wait these coroutines finish at once, before this object is disabled on the
+            // next lines, which would stop them.
             StartCoroutine(enablePort(false, 0.0f));
-            StartCoroutine(enableLaser(false, 0.25f));
+            StartCoroutine(enableLaser(false, 0.0f));
             thisTrans.SetParent(parent);
             thisTrans.gameObject.SetActive(false);
         }
@@ -61,7 +62,8 @@ public class SkillGiantKing : MonoBehaviour
 
     IEnumerator enablePort(bool isActive, float times)
     {
-        yield return new WaitForSeconds(times);
+        if (times > 0f)
+            yield return new WaitForSeconds(times);
         for (int i = 0; i < listPort.Count; i++)
         {
             listPort[i].SetActive(isActive);
@@ -70,7 +72,8 @@ public class SkillGiantKing : MonoBehaviour
 
     IEnumerator enableLaser(bool isActive, float times)
     {
-        yield return new WaitForSeconds(times);
+        if (times > 0f)
+            yield return new WaitForSeconds(times);
         for (int i = 0; i < listLaser.Count; i++)
         {
             listLaser[i].SetActive(isActive);

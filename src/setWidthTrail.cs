@@ -12,6 +12,7 @@ public class setWidthTrail : MonoBehaviour {
     void OnEnable()
     {
         width = 0;
+        _ren.widthMultiplier = width;
     }
 
 	// Update is called once per frame

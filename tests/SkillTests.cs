@@ -112,6 +112,31 @@ public class SkillTests
     }
 
     [Fact]
+    public void PortalTurnsOffItsOwnColliderAtTheThirdCatch()
+    {
+        Play.NewPlayer();
+        var portal = Make<Skill3Janembar>("portal", ("listGO", new List<GameObject>()), ("listReady", new List<GameObject>()));
+        portal.coll = portal.gameObject.AddComponent<BoxCollider2D>();
+        portal._parent = new GameObject("pool").transform;
+        portal.objPortParent = Child(portal.gameObject, "port", false);
+        portal.gameObject.SetActive(true);
+        var caught = Enumerable.Range(0, 3).Select(i =>
+        {
+            var s = new GameObject("skill" + i) { tag = "skill_enemy" };
+            s.transform.position = portal.transform.position;
+            return s.AddComponent<CircleCollider2D>();
+        }).ToList();
+        Play.Do("wait 0.05");
+        Assert.False(portal.coll.enabled);
+        Assert.All(caught, c => Assert.True(c.enabled));
+
+        portal.gameObject.SetActive(false);
+        portal.gameObject.SetActive(true);
+        Assert.True(portal.coll.enabled);
+        portal.gameObject.SetActive(false);
+    }
+
+    [Fact]
     public void EnemyBeamThatHitOnceStillEndsOnItsTimeoutLater()
     {
         Play.NewPlayer();
@@ -138,5 +163,42 @@ public class SkillTests
         go.SetActive(true);
         Play.Do("wait 2.2");
         Assert.False(go.activeSelf);
+    }
+
+    [Fact]
+    public void EffectsStartAgainFromTheirBeginningOnEachEnable()
+    {
+        Play.NewPlayer();
+        // The trail widens from zero each time.
+        var trail = Make<setWidthTrail>("trail");
+        trail._ren = trail.gameObject.AddComponent<TrailRenderer>();
+        trail.gameObject.SetActive(true);
+        Play.Do("wait 1");
+        Assert.True(trail._ren.widthMultiplier >= 6);
+        trail.gameObject.SetActive(false);
+        trail.gameObject.SetActive(true);
+        Play.Do("wait 0.1");
+        Assert.True(trail._ren.widthMultiplier < 2);
+
+        // The scaling waits its delay.
+        var grow = Make<ScaleSkill>("grow", ("timeDelay", 1f), ("scaleTo", 2f));
+        grow.gameObject.SetActive(true);
+        Play.Do("wait 0.5");
+        Assert.Equal(1f, grow.transform.localScale.x);
+        Play.Do("wait 1");
+        Assert.True(grow.transform.localScale.x > 1);
+
+        // The giant's ports and lasers are off when it ends, so they wait for their time again.
+        var giant = Make<SkillGiantKing>("giant", ("timeAlive", 3f), ("parent", new GameObject("pool").transform));
+        giant.listPort = new List<GameObject> { Child(giant.gameObject, "port", false) };
+        giant.listLaser = new List<GameObject> { Child(giant.gameObject, "laser", false) };
+        giant.gameObject.SetActive(true);
+        Play.Do("wait 2");
+        Assert.True(giant.listPort[0].activeSelf && giant.listLaser[0].activeSelf);
+        Play.Do("wait 1");
+        Assert.False(giant.gameObject.activeSelf);
+        giant.gameObject.SetActive(true);
+        Play.Do("wait 0.5");
+        Assert.False(giant.listPort[0].activeSelf || giant.listLaser[0].activeSelf);
     }
 }
