@@ -66,6 +66,7 @@ public class Skill3WiteOut : MonoBehaviour {
 	public void reset () {
 		listChild [0].SetActive (false);
 		listChild [1].SetActive (false);
+		isRun = false;
 		transThis.SetParent (_parent);
 		rotate (0, 0);
 		transThis.localPosition = new Vector2 (0, 5);

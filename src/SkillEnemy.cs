@@ -94,7 +94,8 @@ public class SkillEnemy : MonoBehaviour {
         isTrigger = false;
 
         // Lifetime fallback: if nothing is hit within timeAlive, destroy() returns the skill to
-        // the pool.
+        // the pool. A use that ended early leaves its own call pending, so it is cancelled first.
+        CancelInvoke("destroy");
         Invoke("destroy", timeAlive);
         rigid2D = GetComponent<Rigidbody2D>();
         circle2D = GetComponent<Collider2D>();

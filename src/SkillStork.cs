@@ -64,10 +64,11 @@ public class SkillStork : MonoBehaviour {
     }
 
     /// <summary>
-    /// isRun is never cleared, so on the next enable the skill starts moving at once.
+    /// Clears isRun, so the next enable waits 0.5 s again before moving.
     /// </summary>
     void reset()
     {
+        isRun = false;
         for (int i = 0; i < listBall.Count; i++)
         {
             listBall[i].SetActive(false);
