@@ -28,6 +28,8 @@ public class Skill3Janembar : MonoBehaviour {
 
 			listReady [i].SetActive (false);
 		}
+		// An earlier use that gave up early leaves its reset pending.
+		CancelInvoke ();
 		Invoke ("enablePort", 0.95f*GameSave.config_timeControl_enemy);
 		Invoke ("reset", 6f*GameSave.config_timeControl_enemy);
 	}

@@ -67,6 +67,8 @@ public class SkillKamejoko : MonoBehaviour {
 
         listChild2[GameSave.numAttackSSJ].SetActive(true);
 
+        // A use that ended on a hit leaves its own call pending.
+        CancelInvoke("destroy");
         Invoke("destroy", timeAlive);
 
     }

@@ -70,6 +70,8 @@ public class SkillKamejokoEnemy : MonoBehaviour {
 
         child2.SetActive(true);
 
+        // A use that ended on a hit leaves its own call pending.
+        CancelInvoke("destroy");
         Invoke("destroy", timeAlive);
 
         // Level 1 keeps the inspector damage.
