@@ -56,7 +56,7 @@ public class SkillTests
     }
 
     [Fact]
-    public void KamehamehaThatHitOnceStillEndsOnItsTimeoutLater()
+    public void HeroBeamThatHitOnceStillEndsOnItsTimeoutLater()
     {
         var gui = Fight(6);
         var enemy = GameController.instance.enemy.GetComponent<Enemy>();
@@ -74,7 +74,7 @@ public class SkillTests
     }
 
     [Fact]
-    public void KaiokenShotTakesTheTimeFactorOnceOverItsReuses()
+    public void DelayedHomingShotTakesTheTimeFactorOnceOverItsReuses()
     {
         var gui = Fight(1, 4);
         for (int i = 0; i < 5; i++)
