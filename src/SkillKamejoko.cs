@@ -63,16 +63,19 @@ public class SkillKamejoko : MonoBehaviour {
     void OnEnable()
     {
         transform.parent = null;
+        isTrigger = false;
 
         listChild2[GameSave.numAttackSSJ].SetActive(true);
 
+        // A use that ended on a hit leaves its own call pending.
+        CancelInvoke("destroy");
         Invoke("destroy", timeAlive);
 
     }
 
     /// <summary>
     /// Called by SkillEnemy when an enemy shot hits the beam circle; isTrigger stops the timeout
-    /// reset.
+    /// reset of this use.
     /// </summary>
     public void collision()
     {

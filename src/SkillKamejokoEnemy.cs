@@ -66,9 +66,12 @@ public class SkillKamejokoEnemy : MonoBehaviour {
     void OnEnable()
     {
         transform.parent = null;
+        isTrigger = false;
 
         child2.SetActive(true);
 
+        // A use that ended on a hit leaves its own call pending.
+        CancelInvoke("destroy");
         Invoke("destroy", timeAlive);
 
         // Level 1 keeps the inspector damage.
