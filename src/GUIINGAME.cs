@@ -177,8 +177,8 @@ public class GUIINGAME : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        // Both start at -1 so the first pre-increment in use_armor or use_peace_green yields 0 and
-        // a price of 500.
+        // Both start at -1 so the first gold purchase in use_armor or use_peace_green costs 500;
+        // each purchase, and no failed one, raises its count.
         this.numUseArmor = this.numUsePeace = -1;
 
         this.valSSJ = GameSave.ReadPlayerPrefebsString("DONE_TUT_SSJ");
@@ -716,10 +716,10 @@ public class GUIINGAME : MonoBehaviour
             this.numPeaceGreen.SetActive(false);
 
             // The price rises 100 per gold purchase this match: 500, 600, 700, and so on.
-            this.numUsePeace += 1;
-            int total = 500 + this.numUsePeace * 100;
+            int total = 500 + (this.numUsePeace + 1) * 100;
             if (GameSave.getGold() >= total)
             {
+                this.numUsePeace += 1;
                 GameSave.addGold(-total);
                 this.txtGold.text = GameSave.getGold().ToString();
                 this.txtShowAnimPeace.text = "- " + total;
@@ -777,10 +777,10 @@ public class GUIINGAME : MonoBehaviour
             this.numArmor.SetActive(false);
 
 
-            this.numUseArmor += 1;
-            int total = 500 + this.numUseArmor * 100;
+            int total = 500 + (this.numUseArmor + 1) * 100;
             if (GameSave.getGold() >= total)
             {
+                this.numUseArmor += 1;
                 GameSave.addGold(-total);
                 this.txtGold.text = GameSave.getGold().ToString();
                 this.hero.useArmor();

@@ -177,6 +177,25 @@ public class FightTests
     }
 
     [Fact]
+    public void AFailedGoldPurchaseKeepsThePrice()
+    {
+        Play.NewPlayer();
+        Restart(("GOLD", 0), ("PEACE_GREEN", 0), ("ARMOR", 0));
+        var gui = Fight();
+        foreach (var use in new[] { "use_peace_green", "use_armor" })
+        {
+            Play.Do("click GUIINGAME." + use);
+            Assert.True(gui.objAskDialog.activeSelf);
+            gui.objAskDialog.SetActive(false);
+            Play.Do("click GUIINGAME.setTimeScale1");
+            PlayerPrefs.SetInt("GOLD", 500);
+            Play.Do("click GUIINGAME." + use);
+            Assert.Equal(0, Play.Int("GOLD"));
+        }
+        Assert.True(gui.hero.isProtect);
+    }
+
+    [Fact]
     public void VideoRewardThenTheOfferRestsForTheCoolDown()
     {
         Play.NewPlayer();
