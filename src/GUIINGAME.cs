@@ -685,9 +685,6 @@ public class GUIINGAME : MonoBehaviour
         int num = GameSave.getArmor();
         this.numArmor.SetActive((num >= 1));
         this.txtNumArmor.text = num.ToString();
-
-        // Every refresh, including the one in OnEnable, adds to the armor use counter.
-        GameSave.addUseArmor(+1);
     }
     /// <summary>
     /// Order of sources: first stock, then gold (rising price), then a rewarded-ad offer, else a
@@ -754,7 +751,8 @@ public class GUIINGAME : MonoBehaviour
     }
 
     /// <summary>
-    /// Same flow as use_peace_green, with its own price counter, and no use counter at the end.
+    /// Same flow as use_peace_green, with its own price counter; the use counter rises only when
+    /// armor from stock is put on.
     /// </summary>
     public void use_armor()
     {
@@ -769,6 +767,7 @@ public class GUIINGAME : MonoBehaviour
         {
             GameSave.addArmor(-1);
             this.hero.useArmor();
+            GameSave.addUseArmor(+1);
             this.armorController();
 
         }
