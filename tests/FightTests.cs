@@ -303,6 +303,22 @@ public class FightTests
     }
 
     [Fact]
+    public void VegetasHpRisesFormByForm()
+    {
+        Play.NewPlayer();
+        PlayerPrefs.SetString("TYPEHERO", DEFINE.VEGETA);
+        Restart();
+        var profile = Play.Get<ProfileController>();
+        var hp = new[] { 3, 4, 5 }.Select(n =>
+        {
+            PlayerPrefs.SetInt("NUMBER_SSJ_VEGETA", n);
+            Play.Do("click UIController.openCoin", "click UIController.openProfile");
+            return int.Parse(profile.txtHP.text);
+        }).ToArray();
+        Assert.True(hp[0] < hp[1] && hp[1] < hp[2], string.Join(" ", hp));
+    }
+
+    [Fact]
     public void LoseScreenAtTheLastFormPaysItsGold()
     {
         Play.NewPlayer();
