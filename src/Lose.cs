@@ -96,7 +96,7 @@ public class Lose : MonoBehaviour
 
     public void checkReady()
     {
-        if (GameSave.isReadyVideo() == true)
+        if (GameSave.isReadyVideo() == false)
         {
             this.btnX2.SetActive(false);
         }

@@ -51,7 +51,7 @@ public class Win : MonoBehaviour {
 
     public void checkReady()
     {
-        if (GameSave.isReadyVideo())
+        if (!GameSave.isReadyVideo())
         {
             btnX2.SetActive(false);
         }

@@ -319,6 +319,14 @@ public class FightTests
     }
 
     [Fact]
+    public void VictoryKeepsTheDoubleGoldButtonWhileAVideoIsReady()
+    {
+        Play.NewPlayer();
+        Play.Do("click UIController.openWin", "click Win.checkReady");
+        Assert.True(Play.Get<Win>().btnX2.activeSelf);
+    }
+
+    [Fact]
     public void LoseScreenAtTheLastFormPaysItsGold()
     {
         Play.NewPlayer();
