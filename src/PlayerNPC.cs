@@ -184,8 +184,8 @@ public class PlayerNPC : MonoBehaviour
 
     /// <summary>
     /// Waits half a second before registering with GUIINGAME and GameController and looking up the
-    /// skill targets by name, so those objects are in place first. Skill images are appended, not
-    /// replaced, so a second enable adds the same images again.
+    /// skill targets by name, so those objects are in place first. The skill images are taken anew
+    /// on each enable, one per skill.
     /// </summary>
     IEnumerator delayStart()
     {
@@ -197,6 +197,7 @@ public class PlayerNPC : MonoBehaviour
         targetKaioken = GameObject.Find("_target_kaioken");
         targetManySkill = GameObject.Find("_target_manySkill");
 
+        listImgSkillHero.Clear();
         for (int a = 0; a < GUIINGAME.ins.listImg.Count; a++)
         {
             listImgSkillHero.Add(GUIINGAME.ins.listImg[a]);

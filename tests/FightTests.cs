@@ -130,6 +130,17 @@ public class FightTests
     }
 
     [Fact]
+    public void HeroEnabledAgainKeepsOneIconPerSkill()
+    {
+        Play.NewPlayer();
+        var hero = Fight().hero;
+        hero.gameObject.SetActive(false);
+        hero.gameObject.SetActive(true);
+        Play.Do("wait 2");
+        Assert.Equal(hero.LIST_INFO_SKILL.Length, hero.listImgSkillHero.Count);
+    }
+
+    [Fact]
     public void TutorialStepThenSuperSaiyanUpToTheBoughtForm()
     {
         Play.NewPlayer();
