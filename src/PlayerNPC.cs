@@ -949,8 +949,8 @@ public class PlayerNPC : MonoBehaviour
         yield return new WaitForSeconds(times);
         if (!GameSave.pauseGame && !isHeroDie())
         {
-            // Needs enemy or enemy1 to be present; enemy is used first.
-            targetKamejoko.transform.position = GameController.instance.enemy != null ? GameController.instance.enemy.transform.position : GameController.instance.enemy1.transform.position;
+            // Aims at enemy, else enemy1, else the fixed point at x = 15 that setTargetKaioKen uses.
+            targetKamejoko.transform.position = GameController.instance.enemy != null ? GameController.instance.enemy.transform.position : GameController.instance.enemy1 != null ? GameController.instance.enemy1.transform.position : new Vector3(15.0f, 0.0f, 0.0f);
             _list_kamejoko_1_1[numAttackSSJ].SetActive(false);
             // Detaches the charge from the hero so it stays where it was placed, 1 unit right of
             // and 0.5 above the hero.

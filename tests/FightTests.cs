@@ -265,6 +265,34 @@ public class FightTests
     }
 
     [Fact]
+    public void KamehamehaBetweenAdvanceRoundsFiresWithNoEnemyLeft()
+    {
+        Play.NewPlayer();
+        Restart(("NUMBER_SSJ_SONGOKU", 2), ("GOKU_LEVEL_PLAY_ADVANCE", 19));
+        var gui = Fight(advance: true);
+        var ctrl = GameController.instance;
+        Assert.Equal(4, ctrl.listEnemy.Count);
+        gui.hero.hp = gui.hero.hp_Start = 100000000;
+        // One of the pair falls, then the other some seconds later; the next pair comes 4 s after.
+        foreach (var (foe, left, wait) in new[] { (ctrl.enemy, 3, "wait 4"), (ctrl.enemy1, 2, "wait 2.1") })
+        {
+            foe.GetComponent<Enemy>().hp = 1;
+            for (int i = 0; i < 60 && ctrl.listEnemy.Count > left; i++)
+            {
+                Play.Do("click GUIINGAME.handler_Skill_Default", "wait 0.3");
+            }
+            Play.Do(wait);
+        }
+        Assert.True(ctrl.enemy == null && ctrl.enemy1 == null);
+        gui.hero.mana = gui.hero.mana_Start;
+        // With no enemy the beam aims at the far point; the engine would throw reading a destroyed
+        // enemy's place, which its stand-in still gives.
+        Play.Do("click GUIINGAME.hanlder_Skill_Kamejoko", "wait 1.5");
+        Assert.True(gui.hero._skill_kamejoko_2.activeSelf);
+        Assert.Equal(new Vector3(15, 0, 0), gui.hero.targetKamejoko.transform.position);
+    }
+
+    [Fact]
     public void SkillUpgradeRaisesTheBasicShotsDamage()
     {
         Play.NewPlayer();
