@@ -263,11 +263,11 @@ public class PlayerNPCTutorial : MonoBehaviour
     private IEnumerator delayAttackSSJ(float times)
     {
         yield return new WaitForSeconds(times);
-        // numSSJ rises here and again in delaySSJ. The name and the sprite folder use the value
-        // after this first step. Starting from 0, both use 1, and numSSJ reaches 2 at 1.5 s.
+        // numSSJ rises by one per transform, here. The name and the sprite folder use the new
+        // value: starting from 0, both use 1.
         numSSJ++;
         lvRecupMana++;
-        namePlayer = "SSJ" + numSSJ;
+        namePlayer = "SSJ" + numSSJ + GameSave.getVal();
         // Reloading after renaming gives the new form's stats and skill costs. readData already
         // sets hp and mana to full.
         readData();
@@ -276,8 +276,7 @@ public class PlayerNPCTutorial : MonoBehaviour
         update_hp_player(1);
         update_mana_player(1);
         StartCoroutine(delaySSJ(1f));
-        // Runs before delaySSJ's second increment at 1.5 s, so it loads the same folder number as
-        // namePlayer.
+        // Loads the same folder number as namePlayer.
         Invoke("changeSprites", 0.75f);
     }
     void changeSprites()
@@ -307,7 +306,6 @@ public class PlayerNPCTutorial : MonoBehaviour
     {
         yield return new WaitForSeconds(times);
         objEffectSSJ_0.SetActive(false);
-        numSSJ++;
         yield return new WaitForSeconds(2.5f);
         StartCoroutine(delayDisableSSJ(0f));
     }

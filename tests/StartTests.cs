@@ -107,6 +107,17 @@ public class TutorialSceneTests
         Assert.True(hero.mana < hero.mana_Start);
         Assert.True(hero.imgManaPlayer.fillAmount < 1);
     }
+
+    [Fact]
+    public void EachTutorialTransformGoesUpOneForm()
+    {
+        Play.NewPlayer();
+        Play.Do("wait 1", "scene tutorial", "wait 1");
+        var hero = Play.Get<PlayerNPCTutorial>();
+        Play.Do("click PlayerNPCTutorial.attack_ssj", "wait 5", "click PlayerNPCTutorial.attack_ssj", "wait 5");
+        Assert.Equal(2, hero.numSSJ);
+        Assert.Equal(GameSave.getPlayerWithName("SSJ2_SGK").hp, hero.hp_Start);
+    }
 }
 
 public class TutorialStepTests
