@@ -54,7 +54,7 @@ public class PearStar : MonoBehaviour
     }
     void destroy()
     {
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && circle2D.enabled)
         {
             reset();
         }

@@ -207,6 +207,31 @@ public class FightTests
     }
 
     [Fact]
+    public void AStarPickedUpAsItsTimeRunsOutCanBePickedUpNextTime()
+    {
+        Play.NewPlayer();
+        var hero = Fight().hero;
+        var star = new GameObject("star") { tag = "PearlStar" };
+        star.SetActive(false);
+        star.AddComponent<Rigidbody2D>().gravityScale = 0;
+        star.AddComponent<CircleCollider2D>();
+        star.AddComponent<SpriteRenderer>();
+        star.AddComponent<Animator>();
+        var pear = star.AddComponent<PearStar>();
+        pear.listSpites = Enumerable.Repeat<Sprite>(null, 7).ToList();
+        pear.target = new GameObject("gauge");
+        for (int i = 1; i <= 2; i++)
+        {
+            star.transform.position = new Vector3(30, 30, 0);
+            star.SetActive(true);
+            Play.Do("wait 5.9");
+            star.transform.position = hero.transform.position;
+            Play.Do("wait 0.5");
+            Assert.Equal(i, GameSave.numPearlStar);
+        }
+    }
+
+    [Fact]
     public void VideoRewardThenTheOfferRestsForTheCoolDown()
     {
         Play.NewPlayer();
