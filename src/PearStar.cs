@@ -28,7 +28,8 @@ public class PearStar : MonoBehaviour
         id = GameSave.numPearlStar + 1;
         _ren = GetComponent<SpriteRenderer>();
         _ren.sprite = listSpites[id - 1];
-        // An uncollected star resets itself after six seconds.
+        // An uncollected star resets itself six seconds after this enable.
+        CancelInvoke("destroy");
         Invoke("destroy", 6);
     }
     void Update()
