@@ -236,10 +236,12 @@ public class PlayerNPC : MonoBehaviour
             playerMovement();
         }
 
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.S))
         {
             hit(2000000);
         }
+#endif
     }
 
     public void attack_SkillDefault(int target)
