@@ -532,12 +532,11 @@ public class PlayerNPC : MonoBehaviour
     }
 
     /// <summary>
-    /// The pause and hp checks apply only to the "ssj" state. The "idle" state returns true on its
-    /// own, even when paused or at 0 hp.
+    /// True in the "ssj" or "idle" state, and only while the game is not paused and hp is above 0.
     /// </summary>
     public bool isSSJ()
     {
-        if ((!GameSave.pauseGame && hp > 0 && animator.GetCurrentAnimatorStateInfo(0).IsName("ssj")) || animator.GetCurrentAnimatorStateInfo(0).IsName("idle"))
+        if (!GameSave.pauseGame && hp > 0 && (animator.GetCurrentAnimatorStateInfo(0).IsName("ssj") || animator.GetCurrentAnimatorStateInfo(0).IsName("idle")))
         {
             return true;
         }
