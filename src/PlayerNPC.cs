@@ -806,6 +806,7 @@ public class PlayerNPC : MonoBehaviour
     {
         yield return new WaitForSeconds(times);
         isProtect = false;
+        objProtect.SetActive(false);
     }
 
     IEnumerator disableGO(GameObject obj, float times)
