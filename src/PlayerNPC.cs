@@ -372,14 +372,14 @@ public class PlayerNPC : MonoBehaviour
 
         GameSave.numSSJ = numSSJ;
 
-        // Level 4 and level 6 each show the step screen for a newly unlocked skill. These are
-        // exact matches, so a jump past 4 or 6 skips the screen.
-        if (numSSJ == 4)
+        // Level 4 and level 6 each show the step screen for a newly unlocked skill, also when a
+        // jump passes them; each step screen shows until its tutorial is done.
+        if (numSSJ >= 4)
         {
             StartCoroutine(GUIINGAME.ins.showStepKaioken(2f));
         }
 
-        if (numSSJ == 6)
+        if (numSSJ >= 6)
         {
             StartCoroutine(GUIINGAME.ins.showStepDragon(2f));
         }
@@ -1206,22 +1206,21 @@ public class PlayerNPC : MonoBehaviour
     }
 
     /// <summary>
-    /// The aura color changes only when the level is exactly 6, 11 or 16 and keeps its color
-    /// between them.
+    /// The aura color is set by the level's band: from 6, from 11 and from 16.
     /// </summary>
     void getColorAura()
     {
         switch (numSSJ)
         {
-            case 6:
+            case int n when n >= 6 && n < 11:
                 aura[0].color = colorAura_2;
                 aura[1].color = colorAura_2;
                 break;
-            case 11:
+            case int n when n >= 11 && n < 16:
                 aura[0].color = colorAura_3;
                 aura[1].color = colorAura_3;
                 break;
-            case 16:
+            case int n when n >= 16:
                 aura[0].color = colorAura_4;
                 aura[1].color = colorAura_4;
                 break;
