@@ -220,6 +220,7 @@ public class FightTests
         var pear = star.AddComponent<PearStar>();
         pear.listSpites = Enumerable.Repeat<Sprite>(null, 7).ToList();
         pear.target = new GameObject("gauge");
+        // Each time the star meets the hero just before its six-second timeout.
         for (int i = 1; i <= 2; i++)
         {
             star.transform.position = new Vector3(30, 30, 0);
