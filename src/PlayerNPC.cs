@@ -184,8 +184,8 @@ public class PlayerNPC : MonoBehaviour
 
     /// <summary>
     /// Waits half a second before registering with GUIINGAME and GameController and looking up the
-    /// skill targets by name, so those objects are in place first. Skill images are appended, not
-    /// replaced, so a second enable adds the same images again.
+    /// skill targets by name, so those objects are in place first. The skill images are taken anew
+    /// on each enable, one per skill.
     /// </summary>
     IEnumerator delayStart()
     {
@@ -197,6 +197,7 @@ public class PlayerNPC : MonoBehaviour
         targetKaioken = GameObject.Find("_target_kaioken");
         targetManySkill = GameObject.Find("_target_manySkill");
 
+        listImgSkillHero.Clear();
         for (int a = 0; a < GUIINGAME.ins.listImg.Count; a++)
         {
             listImgSkillHero.Add(GUIINGAME.ins.listImg[a]);
@@ -235,10 +236,12 @@ public class PlayerNPC : MonoBehaviour
             playerMovement();
         }
 
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.S))
         {
             hit(2000000);
         }
+#endif
     }
 
     public void attack_SkillDefault(int target)
@@ -369,14 +372,14 @@ public class PlayerNPC : MonoBehaviour
 
         GameSave.numSSJ = numSSJ;
 
-        // Level 4 and level 6 each show the step screen for a newly unlocked skill. These are
-        // exact matches, so a jump past 4 or 6 skips the screen.
-        if (numSSJ == 4)
+        // Level 4 and level 6 each show the step screen for a newly unlocked skill, also when a
+        // jump passes them; each step screen shows until its tutorial is done.
+        if (numSSJ >= 4)
         {
             StartCoroutine(GUIINGAME.ins.showStepKaioken(2f));
         }
 
-        if (numSSJ == 6)
+        if (numSSJ >= 6)
         {
             StartCoroutine(GUIINGAME.ins.showStepDragon(2f));
         }
@@ -529,12 +532,11 @@ public class PlayerNPC : MonoBehaviour
     }
 
     /// <summary>
-    /// The pause and hp checks apply only to the "ssj" state. The "idle" state returns true on its
-    /// own, even when paused or at 0 hp.
+    /// True in the "ssj" or "idle" state, and only while the game is not paused and hp is above 0.
     /// </summary>
     public bool isSSJ()
     {
-        if ((!GameSave.pauseGame && hp > 0 && animator.GetCurrentAnimatorStateInfo(0).IsName("ssj")) || animator.GetCurrentAnimatorStateInfo(0).IsName("idle"))
+        if (!GameSave.pauseGame && hp > 0 && (animator.GetCurrentAnimatorStateInfo(0).IsName("ssj") || animator.GetCurrentAnimatorStateInfo(0).IsName("idle")))
         {
             return true;
         }
@@ -804,6 +806,7 @@ public class PlayerNPC : MonoBehaviour
     {
         yield return new WaitForSeconds(times);
         isProtect = false;
+        objProtect.SetActive(false);
     }
 
     IEnumerator disableGO(GameObject obj, float times)
@@ -948,8 +951,8 @@ public class PlayerNPC : MonoBehaviour
         yield return new WaitForSeconds(times);
         if (!GameSave.pauseGame && !isHeroDie())
         {
-            // Needs enemy or enemy1 to be present; enemy is used first.
-            targetKamejoko.transform.position = GameController.instance.enemy != null ? GameController.instance.enemy.transform.position : GameController.instance.enemy1.transform.position;
+            // Aims at enemy, else enemy1, else the fixed point at x = 15 that setTargetKaioKen uses.
+            targetKamejoko.transform.position = GameController.instance.enemy != null ? GameController.instance.enemy.transform.position : GameController.instance.enemy1 != null ? GameController.instance.enemy1.transform.position : new Vector3(15.0f, 0.0f, 0.0f);
             _list_kamejoko_1_1[numAttackSSJ].SetActive(false);
             // Detaches the charge from the hero so it stays where it was placed, 1 unit right of
             // and 0.5 above the hero.
@@ -1203,22 +1206,21 @@ public class PlayerNPC : MonoBehaviour
     }
 
     /// <summary>
-    /// The aura color changes only when the level is exactly 6, 11 or 16 and keeps its color
-    /// between them.
+    /// The aura color is set by the level's band: from 6, from 11 and from 16.
     /// </summary>
     void getColorAura()
     {
         switch (numSSJ)
         {
-            case 6:
+            case int n when n >= 6 && n < 11:
                 aura[0].color = colorAura_2;
                 aura[1].color = colorAura_2;
                 break;
-            case 11:
+            case int n when n >= 11 && n < 16:
                 aura[0].color = colorAura_3;
                 aura[1].color = colorAura_3;
                 break;
-            case 16:
+            case int n when n >= 16:
                 aura[0].color = colorAura_4;
                 aura[1].color = colorAura_4;
                 break;

@@ -130,6 +130,17 @@ public class FightTests
     }
 
     [Fact]
+    public void HeroEnabledAgainKeepsOneIconPerSkill()
+    {
+        Play.NewPlayer();
+        var hero = Fight().hero;
+        hero.gameObject.SetActive(false);
+        hero.gameObject.SetActive(true);
+        Play.Do("wait 2");
+        Assert.Equal(hero.LIST_INFO_SKILL.Length, hero.listImgSkillHero.Count);
+    }
+
+    [Fact]
     public void TutorialStepThenSuperSaiyanUpToTheBoughtForm()
     {
         Play.NewPlayer();
@@ -174,6 +185,51 @@ public class FightTests
         Assert.Equal(gold - 1100 - 500, Play.Int("GOLD"));
         Assert.Equal("- 500", gui.txtShowAnimArmor.text);
         Assert.False(gui.objAskDialog.activeSelf);
+    }
+
+    [Fact]
+    public void AFailedGoldPurchaseKeepsThePrice()
+    {
+        Play.NewPlayer();
+        Restart(("GOLD", 0), ("PEACE_GREEN", 0), ("ARMOR", 0));
+        var gui = Fight();
+        foreach (var use in new[] { "use_peace_green", "use_armor" })
+        {
+            Play.Do("click GUIINGAME." + use);
+            Assert.True(gui.objAskDialog.activeSelf);
+            gui.objAskDialog.SetActive(false);
+            Play.Do("click GUIINGAME.setTimeScale1");
+            PlayerPrefs.SetInt("GOLD", 500);
+            Play.Do("click GUIINGAME." + use);
+            Assert.Equal(0, Play.Int("GOLD"));
+        }
+        Assert.True(gui.hero.isProtect);
+    }
+
+    [Fact]
+    public void AStarPickedUpAsItsTimeRunsOutCanBePickedUpNextTime()
+    {
+        Play.NewPlayer();
+        var hero = Fight().hero;
+        var star = new GameObject("star") { tag = "PearlStar" };
+        star.SetActive(false);
+        star.AddComponent<Rigidbody2D>().gravityScale = 0;
+        star.AddComponent<CircleCollider2D>();
+        star.AddComponent<SpriteRenderer>();
+        star.AddComponent<Animator>();
+        var pear = star.AddComponent<PearStar>();
+        pear.listSpites = Enumerable.Repeat<Sprite>(null, 7).ToList();
+        pear.target = new GameObject("gauge");
+        // Each time the star meets the hero just before its six-second timeout.
+        for (int i = 1; i <= 2; i++)
+        {
+            star.transform.position = new Vector3(30, 30, 0);
+            star.SetActive(true);
+            Play.Do("wait 5.9");
+            star.transform.position = hero.transform.position;
+            Play.Do("wait 0.5");
+            Assert.Equal(i, GameSave.numPearlStar);
+        }
     }
 
     [Fact]
@@ -235,6 +291,34 @@ public class FightTests
     }
 
     [Fact]
+    public void KamehamehaBetweenAdvanceRoundsFiresWithNoEnemyLeft()
+    {
+        Play.NewPlayer();
+        Restart(("NUMBER_SSJ_SONGOKU", 2), ("GOKU_LEVEL_PLAY_ADVANCE", 19));
+        var gui = Fight(advance: true);
+        var ctrl = GameController.instance;
+        Assert.Equal(4, ctrl.listEnemy.Count);
+        gui.hero.hp = gui.hero.hp_Start = 100000000;
+        // One of the pair falls, then the other some seconds later; the next pair comes 4 s after.
+        foreach (var (foe, left, wait) in new[] { (ctrl.enemy, 3, "wait 4"), (ctrl.enemy1, 2, "wait 2.1") })
+        {
+            foe.GetComponent<Enemy>().hp = 1;
+            for (int i = 0; i < 60 && ctrl.listEnemy.Count > left; i++)
+            {
+                Play.Do("click GUIINGAME.handler_Skill_Default", "wait 0.3");
+            }
+            Play.Do(wait);
+        }
+        Assert.True(ctrl.enemy == null && ctrl.enemy1 == null);
+        gui.hero.mana = gui.hero.mana_Start;
+        // With no enemy the beam aims at the far point; the engine would throw reading a destroyed
+        // enemy's place, which its stand-in still gives.
+        Play.Do("click GUIINGAME.hanlder_Skill_Kamejoko", "wait 1.5");
+        Assert.True(gui.hero._skill_kamejoko_2.activeSelf);
+        Assert.Equal(new Vector3(15, 0, 0), gui.hero.targetKamejoko.transform.position);
+    }
+
+    [Fact]
     public void SkillUpgradeRaisesTheBasicShotsDamage()
     {
         Play.NewPlayer();
@@ -281,6 +365,30 @@ public class FightTests
         Assert.False(back.gameObject.activeSelf);
         Assert.False(back.isReturn);
         Assert.Equal("skill_hero", back.tag);
+    }
+
+    [Fact]
+    public void VegetasHpRisesFormByForm()
+    {
+        Play.NewPlayer();
+        PlayerPrefs.SetString("TYPEHERO", DEFINE.VEGETA);
+        Restart();
+        var profile = Play.Get<ProfileController>();
+        var hp = new[] { 3, 4, 5 }.Select(n =>
+        {
+            PlayerPrefs.SetInt("NUMBER_SSJ_VEGETA", n);
+            Play.Do("click UIController.openCoin", "click UIController.openProfile");
+            return int.Parse(profile.txtHP.text);
+        }).ToArray();
+        Assert.True(hp[0] < hp[1] && hp[1] < hp[2], string.Join(" ", hp));
+    }
+
+    [Fact]
+    public void VictoryKeepsTheDoubleGoldButtonWhileAVideoIsReady()
+    {
+        Play.NewPlayer();
+        Play.Do("click UIController.openWin", "click Win.checkReady");
+        Assert.True(Play.Get<Win>().btnX2.activeSelf);
     }
 
     [Fact]
