@@ -7,7 +7,7 @@ public class FightTests
 {
     /// <summary>From the home screen to the first moment of play: the level picker selects the
     /// saved level, the ready screen previews it, then the countdown.</summary>
-    static GUIINGAME Fight(bool advance = false)
+    internal static GUIINGAME Fight(bool advance = false)
     {
         Play.Do(advance ? "click UIController.playAdvance" : "click UIController.playNormal", "wait 3.5");
         Assert.True(UIController.ins.objReady.activeSelf);
@@ -29,7 +29,7 @@ public class FightTests
         }
     }
 
-    static void Restart(params (string key, int value)[] prefs)
+    internal static void Restart(params (string key, int value)[] prefs)
     {
         foreach (var (key, value) in prefs)
         {

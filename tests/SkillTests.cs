@@ -9,19 +9,10 @@ public class SkillTests
     static GUIINGAME Fight(int level, int form = 1)
     {
         Play.NewPlayer();
-        PlayerPrefs.SetInt("GOKU_LEVEL_PLAY_NORMAL", level);
-        PlayerPrefs.SetInt("NUMBER_SSJ_SONGOKU", form);
         PlayerPrefs.SetString("DONE_TUT_SSJ", "YES");
         PlayerPrefs.SetString("DONE_TUT_KAIOKEN", "YES");
-        PlayerPrefs.Save();
-        Play.Restart();
-        Play.Do("click UIController.playNormal", "wait 3.5", "click ReadyController.play", "wait 6");
-        for (int i = 0; i < 10 && !GameController.isStartGame; i++)
-        {
-            Play.Do("wait 0.5");
-        }
-        Assert.True(GameController.isStartGame);
-        return GUIINGAME.ins;
+        FightTests.Restart(("GOKU_LEVEL_PLAY_NORMAL", level), ("NUMBER_SSJ_SONGOKU", form));
+        return FightTests.Fight();
     }
 
     /// <summary>Waits until the enemy's armour is up (want true) or down again.</summary>
