@@ -135,8 +135,7 @@ public class Skill : MonoBehaviour {
 		} else {
 			if (isRotateWhenMoveWithTarget) {
 				Vector3 dir = objTarget.position - transform.position;
-				Quaternion rot = Quaternion.LookRotation (dir);
-				child.transform.rotation = rot;
+				child.transform.rotation = Quaternion.LookRotation (dir);
 			}
 
 			thisTransform.position = Vector3.MoveTowards (thisTransform.position, objTarget.position, 0.35f);

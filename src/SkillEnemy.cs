@@ -332,16 +332,14 @@ public class SkillEnemy : MonoBehaviour {
         {
 
             thisTransform.localScale = Vector2.zero;
-            float scale = scaleSaveNotParent + 0.3f;
-            StartCoroutine(setScale(scale));
+            StartCoroutine(setScale(scaleSaveNotParent + 0.3f));
         }
         if (coll.tag.Equals("Port2"))
         {
 
             thisTransform.localScale = Vector2.zero;
-            float scale = scaleSaveNotParent;
             speed = 0;
-            StartCoroutine(setScale2(scale, 0.25f));
+            StartCoroutine(setScale2(scaleSaveNotParent, 0.25f));
         }
 
         if (coll.tag.Equals("Port3"))

@@ -49,8 +49,7 @@ public class SkillJaNemBa : MonoBehaviour {
         objControll.transform.localScale = new Vector2(0.75f,0.75f);
         objControll.transform.position = listCong[1].transform.position;
 
-        SkillEnemy se = objControll.GetComponent<SkillEnemy>();
-        se.speed = 20f;
+        objControll.GetComponent<SkillEnemy>().speed = 20f;
 
     }
 
