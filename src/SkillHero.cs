@@ -38,10 +38,10 @@ public class SkillHero {
 	private void getData() 
 	{
 		string _data = PlayerPrefs.GetString(name);
-		SkillHero _player = JsonMapper.ToObject<SkillHero>(_data);        
-		name = _player.name;
-		levelUpgrade = _player.levelUpgrade;		
-		price = _player.price;
+		SkillHero _skill = JsonMapper.ToObject<SkillHero>(_data);        
+		name = _skill.name;
+		levelUpgrade = _skill.levelUpgrade;		
+		price = _skill.price;
 	}
 
 	public void addLevelUpgrade(int _num) 
