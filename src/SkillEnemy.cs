@@ -180,7 +180,7 @@ public class SkillEnemy : MonoBehaviour {
                 // Detached so it flies in world space instead of following the caster.
                 transform.parent = null;
             }
-            StartCoroutine(checkSKill());
+            StartCoroutine(checkSkill());
         }
 
         if (nameSkillEnemy.Equals("frieza") && levelSkill == 3)
@@ -207,7 +207,7 @@ public class SkillEnemy : MonoBehaviour {
         }
     }
 
-    IEnumerator checkSKill()
+    IEnumerator checkSkill()
     {
         // Reuses timeDisable as the wait before the level 3 swap.
         yield return new WaitForSeconds(timeDisable);
