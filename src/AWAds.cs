@@ -24,7 +24,7 @@ public class AWAds : MonoBehaviour
     public GameObject effect;
     RectTransform rect;
     public bool isNotMove;
-    string name = string.Empty;
+    string nameGame = string.Empty;
     public bool isNewGameDialog = false;
 
     public static AWAds awads;
@@ -45,8 +45,7 @@ public class AWAds : MonoBehaviour
         Dictionary<string, string> data = new Dictionary<string, string>();
         data.Add("package", "com.example.dragonfight");
         data.Add("os", os);
-        IEnumerator mCoroutine = NH.callAPI("https://ads.example/getAdsGame.php", data, onSuccess, onFail);
-        StartCoroutine(mCoroutine);
+        StartCoroutine(NH.callAPI("https://ads.example/getAdsGame.php", data, onSuccess, onFail));
     }
 
     public bool haveSprites()
@@ -76,7 +75,7 @@ public class AWAds : MonoBehaviour
         {
             JsonData json = JsonMapper.ToObject(res)["data"];
             string iconURL = json["icon"].ToString();
-            name = json["name"].ToString();
+            nameGame = json["name"].ToString();
             if (os.Equals("android"))
             {
                 urlStore = json["link_chplay"].ToString();
@@ -124,7 +123,7 @@ public class AWAds : MonoBehaviour
             // The game name is shown only in the new-game dialog setup.
             if (objParent != null && isNewGameDialog && icon)
             {
-                txtNameGame.text = name;
+                txtNameGame.text = nameGame;
             }
             // Drifting starts only once an icon has been shown, unless isNotMove pins it.
             if (!isNotMove)
