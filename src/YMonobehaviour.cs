@@ -94,10 +94,10 @@ public class YMonobehaviour : MonoBehaviour {
 
     public void changeValueInDuration(float startValue, float endValue, float duration, System.Action<float> onUpdate = null, System.Action<float> onCompleted = null)
     {
-        StartCoroutine(changeValueInDuraionCor(startValue, endValue, duration, onUpdate, onCompleted));
+        StartCoroutine(changeValueInDurationCor(startValue, endValue, duration, onUpdate, onCompleted));
     }
 
-    IEnumerator changeValueInDuraionCor(float startValue, float endValue, float duration, System.Action<float> onUpdate, System.Action<float> onCompleted)
+    IEnumerator changeValueInDurationCor(float startValue, float endValue, float duration, System.Action<float> onUpdate, System.Action<float> onCompleted)
     {
         float t = 0f;
         float cur = startValue;
