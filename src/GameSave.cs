@@ -187,10 +187,9 @@ public class GameSave
 
 	public static void checkTutorialSSJFirstly()
 	{
-		string text = ReadPlayerPrefebsString("DONE_TUT_SSJ");
 		// An unset key reads as an empty string, so a fresh install does not match "NO" and the
 		// flag stays unset.
-		if (text.Equals("NO"))
+		if (ReadPlayerPrefebsString("DONE_TUT_SSJ").Equals("NO"))
 		{
 			WritePlayerPrefebsString("DONE_TUT_SSJ", "YES");
 		}
@@ -205,12 +204,12 @@ public class GameSave
 
 	public static float getPerCentHero()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		string typeHero = getTypeHero();
+		if (typeHero.Equals(DEFINE.SONGOKU))
 		{
 			return 1f;
 		}
-		if (text.Equals(DEFINE.VEGETA))
+		if (typeHero.Equals(DEFINE.VEGETA))
 		{
 			return 1.2f;
 		}
@@ -247,17 +246,16 @@ public class GameSave
 
 	public static string getNameCharacter()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
-			string text2 = ReadPlayerPrefebsString("NAMEPLAYER");
+			string namePlayer = ReadPlayerPrefebsString("NAMEPLAYER");
 			// PlayerPrefs.GetString returns an empty string for a missing key, so the fallback
 			// name covers first launch.
-			if (text2 == string.Empty || text2 == null)
+			if (namePlayer == string.Empty || namePlayer == null)
 			{
-				text2 = "KOKU";
+				namePlayer = "KOKU";
 			}
-			return text2;
+			return namePlayer;
 		}
 		return "VEGITA";
 	}
@@ -324,20 +322,19 @@ public class GameSave
 	public static void checkRate()
 	{
 		addRate(1);
-		string text = ReadPlayerPrefebsString("CLICK_RATE");
 		// Once the player has clicked rate, no further prompts appear.
-		if (!text.Equals("YES"))
+		if (!ReadPlayerPrefebsString("CLICK_RATE").Equals("YES"))
 		{
-			int num = ReadPlayerPrefebsInt("NUM_RATE");
-			int num2 = ReadPlayerPrefebsInt("NUM_DONE_RATE");
-			if (num2 == 1 || num2 == 2 || num2 == 3)
+			int numRate = ReadPlayerPrefebsInt("NUM_RATE");
+			int numDoneRate = ReadPlayerPrefebsInt("NUM_DONE_RATE");
+			if (numDoneRate == 1 || numDoneRate == 2 || numDoneRate == 3)
 			{
-				if (num % DEFINE.FIRST_RATE == 0)
+				if (numRate % DEFINE.FIRST_RATE == 0)
 				{
 					DialogController.ins.showDialogRate();
 				}
 			}
-			if (num2 > 3 && num % DEFINE.SECOND_RATE == 0)
+			if (numDoneRate > 3 && numRate % DEFINE.SECOND_RATE == 0)
 			{
 				DialogController.ins.showDialogRate();
 			}
@@ -425,8 +422,7 @@ public class GameSave
 	/// </summary>
 	public static void rewardWatchVideo()
 	{
-		string text = ReadPlayerPrefebsString("WATCH_VIDEO");
-		switch (text)
+		switch (ReadPlayerPrefebsString("WATCH_VIDEO"))
 		{
 		case "WATCH_READYPLAY":
 		case "WATCH":
@@ -437,8 +433,7 @@ public class GameSave
 		{
 			Time.timeScale = 1f;
 			// Per-day gift key built from daySelected, e.g. day 3 writes DAY_3 = 0.
-			string text2 = "DAY_" + daySelected;
-			WritePlayerPrefebsInt(text2, 0);
+			WritePlayerPrefebsInt("DAY_" + daySelected, 0);
 			DialogController.ins.showDialogGift();
 			break;
 		}
@@ -497,8 +492,7 @@ public class GameSave
 
 	public static string getVal()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return "_SGK";
 		}
@@ -533,8 +527,7 @@ public class GameSave
 
 	public static int getLevelSkill(string _name)
 	{
-		SkillHero skill = getSkill(_name);
-		return skill.levelUpgrade;
+		return getSkill(_name).levelUpgrade;
 	}
 
 	public static float getPercentBall()
@@ -649,9 +642,8 @@ public class GameSave
 
 	public static void checkShowWaitDialog()
 	{
-		string text = ReadPlayerPrefebsString("WAIT_DIALOG");
 		// The in-memory flag blocks the deferred prompt in the same session that deferred it.
-		if (text.Equals("TRUE") && !notCallCheckWaitDialog)
+		if (ReadPlayerPrefebsString("WAIT_DIALOG").Equals("TRUE") && !notCallCheckWaitDialog)
 		{
 			DialogController.ins.showDialogNewGame();
 			WritePlayerPrefebsString("WAIT_DIALOG", "FALSE");
@@ -666,9 +658,8 @@ public class GameSave
 
 	public static bool isShowNewGame()
 	{
-		int num = ReadPlayerPrefebsInt("NUM_NEWGAME");
 		// True on every fifth count and also at 0, so a fresh save shows the prompt.
-		if (num % 5 == 0)
+		if (ReadPlayerPrefebsInt("NUM_NEWGAME") % 5 == 0)
 		{
 			return true;
 		}
@@ -782,8 +773,7 @@ public class GameSave
 	/// </summary>
 	public static int getCurrentSJJ()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("NUMBER_SSJ_SONGOKU");
 		}
@@ -792,17 +782,14 @@ public class GameSave
 
 	public static Sprite getImgHero()
 	{
-		string text = "SSJ_" + getTypeHero();
 		// Loads from a Resources folder such as SSJ_<type>/SSJ<index>; a missing asset yields
 		// null.
-		Sprite result = Resources.Load<Sprite>(text + "/SSJ" + getCurrentSJJ());
-		return result;
+		return Resources.Load<Sprite>("SSJ_" + getTypeHero() + "/SSJ" + getCurrentSJJ());
 	}
 
 	public static int getLevelPlayNormal()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL");
 		}
@@ -811,8 +798,7 @@ public class GameSave
 
 	public static int getLevelPlayAdvance()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE");
 		}
@@ -821,8 +807,7 @@ public class GameSave
 
 	public static void setLevelPlayNormal(int lv)
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			WritePlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL", lv);
 		}
@@ -834,8 +819,7 @@ public class GameSave
 
 	public static void setLevelPlayAdvance(int lv)
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			WritePlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE", lv);
 		}
@@ -856,20 +840,19 @@ public class GameSave
 	/// </summary>
 	public static int returnChildEnd()
 	{
-		int num = numSSJ;
-		if (num == 0 || num == 18 || num == 19)
+		if (numSSJ == 0 || numSSJ == 18 || numSSJ == 19)
 		{
 			return 0;
 		}
-		if (num == 1 || num == 12 || num == 16)
+		if (numSSJ == 1 || numSSJ == 12 || numSSJ == 16)
 		{
 			return 1;
 		}
-		if (num == 3 || num == 9 || num == 20)
+		if (numSSJ == 3 || numSSJ == 9 || numSSJ == 20)
 		{
 			return 2;
 		}
-		if (num == 4 || num == 5 || num == 10 || num == 11 || num == 17)
+		if (numSSJ == 4 || numSSJ == 5 || numSSJ == 10 || numSSJ == 11 || numSSJ == 17)
 		{
 			return 3;
 		}
