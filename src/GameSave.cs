@@ -211,7 +211,7 @@ public class GameSave
 		}
 		if (typeHero.Equals(DEFINE.VEGETA))
 		{
-			return 1.2f;
+			return percentVegeta;
 		}
 		// Any hero type other than the two defines, including an unset one, yields 0.
 		return 0f;
