@@ -214,7 +214,7 @@ public class Enemy : PlayerNPC
         LIST_INFO_SKILL[2].damage = Mathf.RoundToInt(_info.damage_skill_3 * GameSave.config_damage_enemy);
         GameSave.dame1Enemy = LIST_INFO_SKILL[0].damage;
         GameSave.dame2Enemy = LIST_INFO_SKILL[1].damage;
-        GameSave.damae3Enemy = LIST_INFO_SKILL[2].damage;
+        GameSave.dame3Enemy = LIST_INFO_SKILL[2].damage;
         GUIINGAME.ins.getInfoEnemy(namePlayer);
     }
 

@@ -151,7 +151,7 @@ public class GameSave
 
 	public static int dame2Enemy;
 
-	public static int damae3Enemy;
+	public static int dame3Enemy;
 
 	public static int numSSJ;
 

@@ -576,7 +576,7 @@ public class PlayerNPC : MonoBehaviour
             if (!_listHit[2].activeSelf)
             {
                 _listHit[2].SetActive(true);
-                hit(GameSave.damae3Enemy);
+                hit(GameSave.dame3Enemy);
             }
         }
     }
@@ -592,7 +592,7 @@ public class PlayerNPC : MonoBehaviour
             if (coll.tag.Equals("Ball"))
             {
                 _listHit[1].SetActive(true);
-                hit(GameSave.damae3Enemy);
+                hit(GameSave.dame3Enemy);
                 coll.gameObject.SetActive(false);
             }
 
@@ -620,7 +620,7 @@ public class PlayerNPC : MonoBehaviour
             if (coll.tag.Equals("Laser"))
             {
                 _listHit[2].SetActive(true);
-                hit(GameSave.damae3Enemy);
+                hit(GameSave.dame3Enemy);
             }
 
             #endregion

@@ -85,7 +85,7 @@ public class SkillEnemy : MonoBehaviour {
                 damage = GameSave.dame2Enemy;
                 break;
             case 3:
-                damage = GameSave.damae3Enemy;
+                damage = GameSave.dame3Enemy;
                 break;
         }
 

@@ -81,7 +81,7 @@ public class SkillKamejokoEnemy : MonoBehaviour {
                 damage = GameSave.dame2Enemy;
                 break;
             case 3:
-                damage = GameSave.damae3Enemy;
+                damage = GameSave.dame3Enemy;
                 break;
         }
 

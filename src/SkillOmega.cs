@@ -17,7 +17,7 @@ public class SkillOmega : MonoBehaviour {
 
 	void OnEnable () {
         // Level 3 damage is used for all seven skills.
-        dame = GameSave.damae3Enemy;
+        dame = GameSave.dame3Enemy;
         StartCoroutine(run(0f));
     }
 

@@ -26,7 +26,7 @@ public class SkillStork : MonoBehaviour {
 
     void OnEnable () {
         num++;
-        damage = GameSave.damae3Enemy;
+        damage = GameSave.dame3Enemy;
         // The lookup is by name on each enable; Update needs the target to be found.
         target = GameObject.Find(nameTarget);
         StartCoroutine(delayRun(0.5f));
