@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plugin: this file is the plugin's own event-args class, moved here from src/GoogleMobileAds/Api.
+// Stand-in for the Google Mobile Ads plugin: this file is the plugin's own event-args class.
 using System;
 
 namespace GoogleMobileAds.Api
