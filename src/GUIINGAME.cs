@@ -259,7 +259,7 @@ public class GUIINGAME : MonoBehaviour
         this.avatarHero.sprite = Resources.Load<Sprite>(pathLoadHEro + GameSave.getTypeHero() + "/" + "0");
         this.countEnemy = 0;
 
-        this.mask_SSJ.SetActive(GameSave.getCurrentSJJ() == 0);
+        this.mask_SSJ.SetActive(GameSave.getCurrentSSJ() == 0);
 
         this.txtSSJ2.gameObject.SetActive(false);
 
@@ -535,7 +535,7 @@ public class GUIINGAME : MonoBehaviour
                 GameSave.isFlag = true;
                 this.hero.attack_ssj();
             }
-            if (GameSave.numSSJ < GameSave.getCurrentSJJ())
+            if (GameSave.numSSJ < GameSave.getCurrentSSJ())
             {
                 this.hero.runAudioSSJ();
                 GameSave.numClickSSJRecal += 1;
@@ -543,10 +543,10 @@ public class GUIINGAME : MonoBehaviour
                 this.totalLevel = this.hero.numSSJ + GameSave.numClickSSJRecal;
 
                 // Clamp, for example numSSJ 3 plus 5 clicks with a cap of 6 shows 6.
-                this.totalLevel = ((this.totalLevel < GameSave.getCurrentSJJ()) ? this.totalLevel : GameSave.getCurrentSJJ());
+                this.totalLevel = ((this.totalLevel < GameSave.getCurrentSSJ()) ? this.totalLevel : GameSave.getCurrentSSJ());
                 this.updateShowSSJ(this.totalLevel);
 
-                if (this.totalLevel < GameSave.getCurrentSJJ())
+                if (this.totalLevel < GameSave.getCurrentSSJ())
                 {
                     Invoke("halder_Skill_SSJJ_Auto", 0.2f);
                 }
@@ -576,14 +576,14 @@ public class GUIINGAME : MonoBehaviour
                     GameSave.isFlag = true;
                     this.hero.attack_ssj();
                 }
-                if (GameSave.numSSJ < GameSave.getCurrentSJJ())
+                if (GameSave.numSSJ < GameSave.getCurrentSSJ())
                 {
                     this.hero.runAudioSSJ();
                     GameSave.numClickSSJRecal += 1;
 
                     this.totalLevel = this.hero.numSSJ + GameSave.numClickSSJRecal;
 
-                    this.totalLevel = ((this.totalLevel < GameSave.getCurrentSJJ()) ? this.totalLevel : GameSave.getCurrentSJJ());
+                    this.totalLevel = ((this.totalLevel < GameSave.getCurrentSSJ()) ? this.totalLevel : GameSave.getCurrentSSJ());
                     this.updateShowSSJ(this.totalLevel);
                 }
             }

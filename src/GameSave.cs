@@ -504,7 +504,7 @@ public class GameSave
 		Player player = new Player();
 		// Stored SSJ index is zero-based while player names are one-based, e.g. index 2 for Vegeta
 		// gives "SSJ3_VGT"; the highest form, 20, keeps its own entry.
-		player.name = "SSJ" + Mathf.Min(getCurrentSJJ() + 1, 20) + getVal();
+		player.name = "SSJ" + Mathf.Min(getCurrentSSJ() + 1, 20) + getVal();
 		player.init();
 		return player;
 	}
@@ -771,7 +771,7 @@ public class GameSave
 	/// Non-Songoku types, including unset, read Vegeta's keys; the level getters and setters below
 	/// follow the same rule.
 	/// </summary>
-	public static int getCurrentSJJ()
+	public static int getCurrentSSJ()
 	{
 		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
@@ -784,7 +784,7 @@ public class GameSave
 	{
 		// Loads from a Resources folder such as SSJ_<type>/SSJ<index>; a missing asset yields
 		// null.
-		return Resources.Load<Sprite>("SSJ_" + getTypeHero() + "/SSJ" + getCurrentSJJ());
+		return Resources.Load<Sprite>("SSJ_" + getTypeHero() + "/SSJ" + getCurrentSSJ());
 	}
 
 	public static int getLevelPlayNormal()

@@ -116,10 +116,10 @@ public class ListBox : MonoBehaviour
 
     private void init()
     {
-        int posAct = GameSave.getCurrentSJJ();
+        int posAct = GameSave.getCurrentSSJ();
 		// Locked when the shown level is above the saved current value. content.text must be
 		// numeric.
-		objLock.SetActive(int.Parse(content.text) > GameSave.getCurrentSJJ());
+		objLock.SetActive(int.Parse(content.text) > GameSave.getCurrentSSJ());
     }
 
     private void initialContent()

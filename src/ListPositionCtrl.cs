@@ -84,7 +84,7 @@ public class ListPositionCtrl:MonoBehaviour
 	/// </summary>
 	public void initChild (ListBox[] list)
 	{
-		int sjj = GameSave.getCurrentSJJ ();
+		int sjj = GameSave.getCurrentSSJ ();
 
 		list [2].levelGoku = sjj;
 		list [3].levelGoku = sjj + 1;

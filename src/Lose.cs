@@ -75,7 +75,7 @@ public class Lose : MonoBehaviour
         }
 
         string val2 = GameSave.ReadPlayerPrefebsString("APPEAR_TUT_UPGRADE_HERO_2");
-        int lv = GameSave.getCurrentSJJ();
+        int lv = GameSave.getCurrentSSJ();
         // Looks up the next SSJ tier (form 20 is the last), so the upgrade tutorial is armed only
         // when gold covers its price.
         Player _player = GameSave.getPlayerWithName("SSJ" + Mathf.Min(lv + 1, 20) + GameSave.getVal());

@@ -58,10 +58,10 @@ public class PlayController : MonoBehaviour {
 
 		objBack.SetActive (GameSave.ReadPlayerPrefebsString ("DONE_TUT_PLAY").Equals ("YES"));
 		int currentSSJ = 0;
-		if (GameSave.getCurrentSJJ () == 0) {
+		if (GameSave.getCurrentSSJ () == 0) {
 			currentSSJ = 1;
 		} else {
-			currentSSJ = GameSave.getCurrentSJJ ();
+			currentSSJ = GameSave.getCurrentSSJ ();
 		}
 		string path = "SSJ_" + GameSave.getTypeHero ();
 		Sprite chooseSprite = Resources.Load<Sprite> (path + "/SSJ" + currentSSJ);

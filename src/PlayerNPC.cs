@@ -302,7 +302,7 @@ public class PlayerNPC : MonoBehaviour
     /// </summary>
     public void attack_ssj_tutorial()
     {
-        if (GameSave.numSSJ < GameSave.getCurrentSJJ())
+        if (GameSave.numSSJ < GameSave.getCurrentSSJ())
         {
             if (!GameSave.autoSSJ)
             {
@@ -341,7 +341,7 @@ public class PlayerNPC : MonoBehaviour
         GUIINGAME.ins.update_mana_player(1);
         StartCoroutine(delaySSJ(0.75f));
 
-        if (numSSJ >= GameSave.getCurrentSJJ())
+        if (numSSJ >= GameSave.getCurrentSSJ())
         {
             GUIINGAME.ins.mask_SSJ.SetActive(true);
         }
@@ -351,7 +351,7 @@ public class PlayerNPC : MonoBehaviour
 
     /// <summary>
     /// Runs the transform after the caller's delay. The level rises by the stored click count but
-    /// is capped at 20 and at GameSave.getCurrentSJJ(); for example numSSJ 3 plus 4 clicks with a
+    /// is capped at 20 and at GameSave.getCurrentSSJ(); for example numSSJ 3 plus 4 clicks with a
     /// current cap of 5 gives 5. The new level also becomes lvRecupMana, which raises mana
     /// regeneration.
     /// </summary>
@@ -364,10 +364,10 @@ public class PlayerNPC : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         // Caps the pending click count at the current limit before adding it.
-        GameSave.numClickSSJRecal = GameSave.numClickSSJRecal <= GameSave.getCurrentSJJ() ? GameSave.numClickSSJRecal : GameSave.getCurrentSJJ();
+        GameSave.numClickSSJRecal = GameSave.numClickSSJRecal <= GameSave.getCurrentSSJ() ? GameSave.numClickSSJRecal : GameSave.getCurrentSSJ();
         numSSJ = numSSJ + GameSave.numClickSSJRecal;
         numSSJ = numSSJ < 20 ? numSSJ : 20;
-        numSSJ = numSSJ <= GameSave.getCurrentSJJ() ? numSSJ : GameSave.getCurrentSJJ();
+        numSSJ = numSSJ <= GameSave.getCurrentSSJ() ? numSSJ : GameSave.getCurrentSSJ();
         lvRecupMana = numSSJ;
 
         GameSave.numSSJ = numSSJ;

@@ -21,16 +21,16 @@ public class ProfileController : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
 		int currentSSJ = 0;
-		if (GameSave.getCurrentSJJ () == 0) {
+		if (GameSave.getCurrentSSJ () == 0) {
 			currentSSJ = 1;
 		} else {
-			currentSSJ = GameSave.getCurrentSJJ ();
+			currentSSJ = GameSave.getCurrentSSJ ();
 		}
 		string path = "SSJ_" + GameSave.getTypeHero();
 		Sprite chooseSprite = Resources.Load<Sprite>(path + "/SSJ"+ currentSSJ);
 		imgHero.sprite = chooseSprite;
 		Player pl = GameSave.getPlayer ();
-		txtSSJ.text = GameSave.getCurrentSJJ () + "";
+		txtSSJ.text = GameSave.getCurrentSSJ () + "";
 		txtGold.text = GameSave.getGold () + "";
 
 		txtWin.text = GameSave.ReadPlayerPrefebsInt ("WIN") + "";

@@ -115,7 +115,7 @@ public class SkillUI : MonoBehaviour {
     public void upgrade()
     {
         // Skills whose idSkill is above the current unlock value cannot be upgraded.
-        if (GameSave.getCurrentSJJ() < idSkill)
+        if (GameSave.getCurrentSSJ() < idSkill)
         {
             USC.showTextPleaseUnlock(idSkill);
         }

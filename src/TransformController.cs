@@ -42,7 +42,7 @@ public class TransformController : MonoBehaviour {
 		string type = GameSave.getTypeHero ();
 		selectTypeHero ();
 
-		currentSSJ = GameSave.getCurrentSJJ ();
+		currentSSJ = GameSave.getCurrentSSJ ();
 		if (currentSSJ >= 1) {
 			getInfoHero (currentSSJ, 2);
 		}
@@ -65,7 +65,7 @@ public class TransformController : MonoBehaviour {
 	/// they wrap, so form 0 shows 19, 20, 0, 1, 2.
 	/// </summary>
 	void loadLevelSSJAuto(ListBox[] list){
-		int currentLevel = GameSave.getCurrentSJJ ();
+		int currentLevel = GameSave.getCurrentSSJ ();
 		list [2].levelGoku = currentLevel;
 		list[3].levelGoku = currentLevel + 1;
 		list[4].levelGoku = currentLevel + 2;
@@ -144,7 +144,7 @@ public class TransformController : MonoBehaviour {
 
 		id = _id;
 		nameHero = "SSJ" + id + GameSave.getVal ();
-		currentSSJ = GameSave.getCurrentSJJ ();
+		currentSSJ = GameSave.getCurrentSSJ ();
 		btnUnlock.SetActive (id > currentSSJ);
 		btnActived.SetActive (id <= currentSSJ);
 		player = GameSave.getPlayerWithName (nameHero);

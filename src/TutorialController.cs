@@ -81,7 +81,7 @@ public class TutorialController : MonoBehaviour
     public void showObjAdvance1()
     {
         // Runs only from SSJ level 2 upward, and only while the saved flag still reads "NO".
-        if (GameSave.getCurrentSJJ() >= 2)
+        if (GameSave.getCurrentSSJ() >= 2)
         {
             string read = GameSave.ReadPlayerPrefebsString(DEFINE.DONE_TUT_ADVANCE);
             if (read.Equals("NO"))

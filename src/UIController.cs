@@ -418,8 +418,8 @@ public class UIController : MonoBehaviour {
 	}
 
 	public void playAdvance () {
-		// Advance mode needs at least 2 from getCurrentSJJ; gameMode stays unchanged when refused.
-		if (GameSave.getCurrentSJJ () >= 2) {
+		// Advance mode needs at least 2 from getCurrentSSJ; gameMode stays unchanged when refused.
+		if (GameSave.getCurrentSSJ () >= 2) {
 			GameSave.gameMode = true;
             openPlay();
 		} else {
