@@ -229,14 +229,12 @@ public class GameSave
 
 	public static void addNumMap(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_MAP") + _val;
-		WritePlayerPrefebsInt("NUM_MAP", val);
+		WritePlayerPrefebsInt("NUM_MAP", ReadPlayerPrefebsInt("NUM_MAP") + _val);
 	}
 
 	public static void addNumPlay(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_PLAY") + _val;
-		WritePlayerPrefebsInt("NUM_PLAY", val);
+		WritePlayerPrefebsInt("NUM_PLAY", ReadPlayerPrefebsInt("NUM_PLAY") + _val);
 	}
 
 	public static int returnPlay()
@@ -303,8 +301,7 @@ public class GameSave
 
 	public static void addExp(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("EXP") + _val;
-		WritePlayerPrefebsInt("EXP", val);
+		WritePlayerPrefebsInt("EXP", ReadPlayerPrefebsInt("EXP") + _val);
 	}
 
 	public static void watchAds()
@@ -550,8 +547,7 @@ public class GameSave
 	/// </summary>
 	public static void addGold(int _num)
 	{
-		int val = PlayerPrefs.GetInt("GOLD") + _num;
-		WritePlayerPrefebsInt("GOLD", val);
+		WritePlayerPrefebsInt("GOLD", PlayerPrefs.GetInt("GOLD") + _num);
 		addGoldMission(_num);
 		addGoldMission_DAY(_num);
 	}
@@ -566,8 +562,7 @@ public class GameSave
 
 	public static void addGoldMission(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("COLLECT_GOLD") + _num;
-		WritePlayerPrefebsInt("COLLECT_GOLD", val);
+		WritePlayerPrefebsInt("COLLECT_GOLD", ReadPlayerPrefebsInt("COLLECT_GOLD") + _num);
 	}
 
 	public static void addGoldMission_DAY(int _num)
@@ -577,52 +572,39 @@ public class GameSave
 		{
 			_num = 0;
 		}
-		int val = ReadPlayerPrefebsInt("DAY_COLLECT_1000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_1000_GOLD", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_COLLECT_10000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_10000_GOLD", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_COLLECT_5000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_5000_GOLD", val3);
+		WritePlayerPrefebsInt("DAY_COLLECT_1000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_1000_GOLD") + _num);
+		WritePlayerPrefebsInt("DAY_COLLECT_10000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_10000_GOLD") + _num);
+		WritePlayerPrefebsInt("DAY_COLLECT_5000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_5000_GOLD") + _num);
 	}
 
 	public static void addNewGame(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_NEWGAME") + _num;
-		WritePlayerPrefebsInt("NUM_NEWGAME", val);
+		WritePlayerPrefebsInt("NUM_NEWGAME", ReadPlayerPrefebsInt("NUM_NEWGAME") + _num);
 	}
 
 	public static void addRate(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_RATE") + _num;
-		WritePlayerPrefebsInt("NUM_RATE", val);
+		WritePlayerPrefebsInt("NUM_RATE", ReadPlayerPrefebsInt("NUM_RATE") + _num);
 	}
 
 	public static void addNumDoneRate(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_DONE_RATE") + _num;
-		WritePlayerPrefebsInt("NUM_DONE_RATE", val);
+		WritePlayerPrefebsInt("NUM_DONE_RATE", ReadPlayerPrefebsInt("NUM_DONE_RATE") + _num);
 	}
 
 	public static void addSpinLucky(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("ROTATE_LUCKY_WHEEL") + _num;
-		WritePlayerPrefebsInt("ROTATE_LUCKY_WHEEL", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_SPIN_10") + _num;
-		WritePlayerPrefebsInt("DAY_SPIN_10", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_SPIN_15") + _num;
-		WritePlayerPrefebsInt("DAY_SPIN_15", val3);
+		WritePlayerPrefebsInt("ROTATE_LUCKY_WHEEL", ReadPlayerPrefebsInt("ROTATE_LUCKY_WHEEL") + _num);
+		WritePlayerPrefebsInt("DAY_SPIN_10", ReadPlayerPrefebsInt("DAY_SPIN_10") + _num);
+		WritePlayerPrefebsInt("DAY_SPIN_15", ReadPlayerPrefebsInt("DAY_SPIN_15") + _num);
 	}
 
 	public static void addWatchVideo(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("WATCHVIDEO") + _num;
-		WritePlayerPrefebsInt("WATCHVIDEO", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_10") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_10", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_15") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_15", val3);
-		int val4 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_20") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_20", val4);
+		WritePlayerPrefebsInt("WATCHVIDEO", ReadPlayerPrefebsInt("WATCHVIDEO") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_10", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_10") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_15", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_15") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_20", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_20") + _num);
 	}
 
 	/// <summary>
@@ -652,8 +634,7 @@ public class GameSave
 
 	public static void addCompleteTask(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("COMPLETE_TASK_DAILY") + _num;
-		WritePlayerPrefebsInt("COMPLETE_TASK_DAILY", val);
+		WritePlayerPrefebsInt("COMPLETE_TASK_DAILY", ReadPlayerPrefebsInt("COMPLETE_TASK_DAILY") + _num);
 	}
 
 	public static bool isShowNewGame()
@@ -691,80 +672,63 @@ public class GameSave
 
 	public static void addPeaceGreen(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_GREEN") + _num;
-		WritePlayerPrefebsInt("PEACE_GREEN", val);
+		WritePlayerPrefebsInt("PEACE_GREEN", PlayerPrefs.GetInt("PEACE_GREEN") + _num);
 	}
 
 	public static void addArmor(int _num)
 	{
-		int val = PlayerPrefs.GetInt("ARMOR") + _num;
-		WritePlayerPrefebsInt("ARMOR", val);
+		WritePlayerPrefebsInt("ARMOR", PlayerPrefs.GetInt("ARMOR") + _num);
 	}
 
 	public static void addUseArmor(int _num)
 	{
-		int val = PlayerPrefs.GetInt("DAY_USE_ARMOR_5") + _num;
-		WritePlayerPrefebsInt("DAY_USE_ARMOR_5", val);
+		WritePlayerPrefebsInt("DAY_USE_ARMOR_5", PlayerPrefs.GetInt("DAY_USE_ARMOR_5") + _num);
 	}
 
 	public static void addPeaceBlue(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_BLUE") + _num;
-		WritePlayerPrefebsInt("PEACE_BLUE", val);
+		WritePlayerPrefebsInt("PEACE_BLUE", PlayerPrefs.GetInt("PEACE_BLUE") + _num);
 	}
 
 	public static void addPeaceRed(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_RED") + _num;
-		WritePlayerPrefebsInt("PEACE_RED", val);
+		WritePlayerPrefebsInt("PEACE_RED", PlayerPrefs.GetInt("PEACE_RED") + _num);
 	}
 
 	public static void addWin(int _num)
 	{
-		int val = PlayerPrefs.GetInt("WIN") + _num;
-		WritePlayerPrefebsInt("WIN", val);
-		int val2 = PlayerPrefs.GetInt("WIN_10_MATCH") + _num;
-		WritePlayerPrefebsInt("WIN_10_MATCH", val2);
-		int val3 = PlayerPrefs.GetInt("DAY_WIN_15") + _num;
-		WritePlayerPrefebsInt("DAY_WIN_15", val3);
+		WritePlayerPrefebsInt("WIN", PlayerPrefs.GetInt("WIN") + _num);
+		WritePlayerPrefebsInt("WIN_10_MATCH", PlayerPrefs.GetInt("WIN_10_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_WIN_15", PlayerPrefs.GetInt("DAY_WIN_15") + _num);
 	}
 
 	public static void addLose(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("LOSE") + _num;
-		WritePlayerPrefebsInt("LOSE", val);
+		WritePlayerPrefebsInt("LOSE", ReadPlayerPrefebsInt("LOSE") + _num);
 	}
 
 	public static void addArchivement(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("ARCHIVEMENT") + _num;
-		WritePlayerPrefebsInt("ARCHIVEMENT", val);
+		WritePlayerPrefebsInt("ARCHIVEMENT", ReadPlayerPrefebsInt("ARCHIVEMENT") + _num);
 	}
 
 	public static void addKill(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("KILL") + _num;
-		WritePlayerPrefebsInt("KILL", val);
+		WritePlayerPrefebsInt("KILL", ReadPlayerPrefebsInt("KILL") + _num);
 	}
 
 	public static void addPlayMatch(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("PLAY_MATCH") + _num;
-		WritePlayerPrefebsInt("PLAY_MATCH", val);
-		int val2 = ReadPlayerPrefebsInt("PLAY_10_MATCH") + _num;
-		WritePlayerPrefebsInt("PLAY_10_MATCH", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_PLAY_15_MATCH") + _num;
-		WritePlayerPrefebsInt("DAY_PLAY_15_MATCH", val3);
-		int val4 = ReadPlayerPrefebsInt("DAY_PLAY_15") + _num;
-		WritePlayerPrefebsInt("DAY_PLAY_15", val4);
+		WritePlayerPrefebsInt("PLAY_MATCH", ReadPlayerPrefebsInt("PLAY_MATCH") + _num);
+		WritePlayerPrefebsInt("PLAY_10_MATCH", ReadPlayerPrefebsInt("PLAY_10_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_PLAY_15_MATCH", ReadPlayerPrefebsInt("DAY_PLAY_15_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_PLAY_15", ReadPlayerPrefebsInt("DAY_PLAY_15") + _num);
 	}
 
 	public static void addUsePeaceGreen(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("USE_PEA_GREEN") + _num;
-		WritePlayerPrefebsInt("USE_PEA_GREEN", val);
-		int val2 = ReadPlayerPrefebsInt("USE_5_PEACE_GREEN") + _num;
-		WritePlayerPrefebsInt("USE_5_PEACE_GREEN", val2);
+		WritePlayerPrefebsInt("USE_PEA_GREEN", ReadPlayerPrefebsInt("USE_PEA_GREEN") + _num);
+		WritePlayerPrefebsInt("USE_5_PEACE_GREEN", ReadPlayerPrefebsInt("USE_5_PEACE_GREEN") + _num);
 	}
 
 	/// <summary>
@@ -831,8 +795,7 @@ public class GameSave
 
 	public static void addTaskComplete(int num)
 	{
-		int val = ReadPlayerPrefebsInt("ARCHIVEMENT") + num;
-		WritePlayerPrefebsInt("ARCHIVEMENT", val);
+		WritePlayerPrefebsInt("ARCHIVEMENT", ReadPlayerPrefebsInt("ARCHIVEMENT") + num);
 	}
 
 	/// <summary>
