@@ -151,7 +151,7 @@ public class GameSave
 
 	public static int dame2Enemy;
 
-	public static int damae3Enemy;
+	public static int dame3Enemy;
 
 	public static int numSSJ;
 
@@ -187,10 +187,9 @@ public class GameSave
 
 	public static void checkTutorialSSJFirstly()
 	{
-		string text = ReadPlayerPrefebsString("DONE_TUT_SSJ");
 		// An unset key reads as an empty string, so a fresh install does not match "NO" and the
 		// flag stays unset.
-		if (text.Equals("NO"))
+		if (ReadPlayerPrefebsString("DONE_TUT_SSJ").Equals("NO"))
 		{
 			WritePlayerPrefebsString("DONE_TUT_SSJ", "YES");
 		}
@@ -205,14 +204,14 @@ public class GameSave
 
 	public static float getPerCentHero()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		string typeHero = getTypeHero();
+		if (typeHero.Equals(DEFINE.SONGOKU))
 		{
 			return 1f;
 		}
-		if (text.Equals(DEFINE.VEGETA))
+		if (typeHero.Equals(DEFINE.VEGETA))
 		{
-			return 1.2f;
+			return percentVegeta;
 		}
 		// Any hero type other than the two defines, including an unset one, yields 0.
 		return 0f;
@@ -230,14 +229,12 @@ public class GameSave
 
 	public static void addNumMap(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_MAP") + _val;
-		WritePlayerPrefebsInt("NUM_MAP", val);
+		WritePlayerPrefebsInt("NUM_MAP", ReadPlayerPrefebsInt("NUM_MAP") + _val);
 	}
 
 	public static void addNumPlay(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_PLAY") + _val;
-		WritePlayerPrefebsInt("NUM_PLAY", val);
+		WritePlayerPrefebsInt("NUM_PLAY", ReadPlayerPrefebsInt("NUM_PLAY") + _val);
 	}
 
 	public static int returnPlay()
@@ -247,17 +244,16 @@ public class GameSave
 
 	public static string getNameCharacter()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
-			string text2 = ReadPlayerPrefebsString("NAMEPLAYER");
+			string namePlayer = ReadPlayerPrefebsString("NAMEPLAYER");
 			// PlayerPrefs.GetString returns an empty string for a missing key, so the fallback
 			// name covers first launch.
-			if (text2 == string.Empty || text2 == null)
+			if (namePlayer == string.Empty || namePlayer == null)
 			{
-				text2 = "KOKU";
+				namePlayer = "KOKU";
 			}
-			return text2;
+			return namePlayer;
 		}
 		return "VEGITA";
 	}
@@ -305,8 +301,7 @@ public class GameSave
 
 	public static void addExp(int _val)
 	{
-		int val = ReadPlayerPrefebsInt("EXP") + _val;
-		WritePlayerPrefebsInt("EXP", val);
+		WritePlayerPrefebsInt("EXP", ReadPlayerPrefebsInt("EXP") + _val);
 	}
 
 	public static void watchAds()
@@ -324,20 +319,19 @@ public class GameSave
 	public static void checkRate()
 	{
 		addRate(1);
-		string text = ReadPlayerPrefebsString("CLICK_RATE");
 		// Once the player has clicked rate, no further prompts appear.
-		if (!text.Equals("YES"))
+		if (!ReadPlayerPrefebsString("CLICK_RATE").Equals("YES"))
 		{
-			int num = ReadPlayerPrefebsInt("NUM_RATE");
-			int num2 = ReadPlayerPrefebsInt("NUM_DONE_RATE");
-			if (num2 == 1 || num2 == 2 || num2 == 3)
+			int numRate = ReadPlayerPrefebsInt("NUM_RATE");
+			int numDoneRate = ReadPlayerPrefebsInt("NUM_DONE_RATE");
+			if (numDoneRate == 1 || numDoneRate == 2 || numDoneRate == 3)
 			{
-				if (num % DEFINE.FIRST_RATE == 0)
+				if (numRate % DEFINE.FIRST_RATE == 0)
 				{
 					DialogController.ins.showDialogRate();
 				}
 			}
-			if (num2 > 3 && num % DEFINE.SECOND_RATE == 0)
+			if (numDoneRate > 3 && numRate % DEFINE.SECOND_RATE == 0)
 			{
 				DialogController.ins.showDialogRate();
 			}
@@ -425,8 +419,7 @@ public class GameSave
 	/// </summary>
 	public static void rewardWatchVideo()
 	{
-		string text = ReadPlayerPrefebsString("WATCH_VIDEO");
-		switch (text)
+		switch (ReadPlayerPrefebsString("WATCH_VIDEO"))
 		{
 		case "WATCH_READYPLAY":
 		case "WATCH":
@@ -437,8 +430,7 @@ public class GameSave
 		{
 			Time.timeScale = 1f;
 			// Per-day gift key built from daySelected, e.g. day 3 writes DAY_3 = 0.
-			string text2 = "DAY_" + daySelected;
-			WritePlayerPrefebsInt(text2, 0);
+			WritePlayerPrefebsInt("DAY_" + daySelected, 0);
 			DialogController.ins.showDialogGift();
 			break;
 		}
@@ -497,8 +489,7 @@ public class GameSave
 
 	public static string getVal()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return "_SGK";
 		}
@@ -510,7 +501,7 @@ public class GameSave
 		Player player = new Player();
 		// Stored SSJ index is zero-based while player names are one-based, e.g. index 2 for Vegeta
 		// gives "SSJ3_VGT"; the highest form, 20, keeps its own entry.
-		player.name = "SSJ" + Mathf.Min(getCurrentSJJ() + 1, 20) + getVal();
+		player.name = "SSJ" + Mathf.Min(getCurrentSSJ() + 1, 20) + getVal();
 		player.init();
 		return player;
 	}
@@ -533,8 +524,7 @@ public class GameSave
 
 	public static int getLevelSkill(string _name)
 	{
-		SkillHero skill = getSkill(_name);
-		return skill.levelUpgrade;
+		return getSkill(_name).levelUpgrade;
 	}
 
 	public static float getPercentBall()
@@ -557,8 +547,7 @@ public class GameSave
 	/// </summary>
 	public static void addGold(int _num)
 	{
-		int val = PlayerPrefs.GetInt("GOLD") + _num;
-		WritePlayerPrefebsInt("GOLD", val);
+		WritePlayerPrefebsInt("GOLD", PlayerPrefs.GetInt("GOLD") + _num);
 		addGoldMission(_num);
 		addGoldMission_DAY(_num);
 	}
@@ -573,8 +562,7 @@ public class GameSave
 
 	public static void addGoldMission(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("COLLECT_GOLD") + _num;
-		WritePlayerPrefebsInt("COLLECT_GOLD", val);
+		WritePlayerPrefebsInt("COLLECT_GOLD", ReadPlayerPrefebsInt("COLLECT_GOLD") + _num);
 	}
 
 	public static void addGoldMission_DAY(int _num)
@@ -584,52 +572,39 @@ public class GameSave
 		{
 			_num = 0;
 		}
-		int val = ReadPlayerPrefebsInt("DAY_COLLECT_1000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_1000_GOLD", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_COLLECT_10000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_10000_GOLD", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_COLLECT_5000_GOLD") + _num;
-		WritePlayerPrefebsInt("DAY_COLLECT_5000_GOLD", val3);
+		WritePlayerPrefebsInt("DAY_COLLECT_1000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_1000_GOLD") + _num);
+		WritePlayerPrefebsInt("DAY_COLLECT_10000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_10000_GOLD") + _num);
+		WritePlayerPrefebsInt("DAY_COLLECT_5000_GOLD", ReadPlayerPrefebsInt("DAY_COLLECT_5000_GOLD") + _num);
 	}
 
 	public static void addNewGame(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_NEWGAME") + _num;
-		WritePlayerPrefebsInt("NUM_NEWGAME", val);
+		WritePlayerPrefebsInt("NUM_NEWGAME", ReadPlayerPrefebsInt("NUM_NEWGAME") + _num);
 	}
 
 	public static void addRate(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_RATE") + _num;
-		WritePlayerPrefebsInt("NUM_RATE", val);
+		WritePlayerPrefebsInt("NUM_RATE", ReadPlayerPrefebsInt("NUM_RATE") + _num);
 	}
 
 	public static void addNumDoneRate(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("NUM_DONE_RATE") + _num;
-		WritePlayerPrefebsInt("NUM_DONE_RATE", val);
+		WritePlayerPrefebsInt("NUM_DONE_RATE", ReadPlayerPrefebsInt("NUM_DONE_RATE") + _num);
 	}
 
 	public static void addSpinLucky(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("ROTATE_LUCKY_WHEEL") + _num;
-		WritePlayerPrefebsInt("ROTATE_LUCKY_WHEEL", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_SPIN_10") + _num;
-		WritePlayerPrefebsInt("DAY_SPIN_10", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_SPIN_15") + _num;
-		WritePlayerPrefebsInt("DAY_SPIN_15", val3);
+		WritePlayerPrefebsInt("ROTATE_LUCKY_WHEEL", ReadPlayerPrefebsInt("ROTATE_LUCKY_WHEEL") + _num);
+		WritePlayerPrefebsInt("DAY_SPIN_10", ReadPlayerPrefebsInt("DAY_SPIN_10") + _num);
+		WritePlayerPrefebsInt("DAY_SPIN_15", ReadPlayerPrefebsInt("DAY_SPIN_15") + _num);
 	}
 
 	public static void addWatchVideo(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("WATCHVIDEO") + _num;
-		WritePlayerPrefebsInt("WATCHVIDEO", val);
-		int val2 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_10") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_10", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_15") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_15", val3);
-		int val4 = ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_20") + _num;
-		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_20", val4);
+		WritePlayerPrefebsInt("WATCHVIDEO", ReadPlayerPrefebsInt("WATCHVIDEO") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_10", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_10") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_15", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_15") + _num);
+		WritePlayerPrefebsInt("DAY_WATCH_VIDEO_20", ReadPlayerPrefebsInt("DAY_WATCH_VIDEO_20") + _num);
 	}
 
 	/// <summary>
@@ -649,9 +624,8 @@ public class GameSave
 
 	public static void checkShowWaitDialog()
 	{
-		string text = ReadPlayerPrefebsString("WAIT_DIALOG");
 		// The in-memory flag blocks the deferred prompt in the same session that deferred it.
-		if (text.Equals("TRUE") && !notCallCheckWaitDialog)
+		if (ReadPlayerPrefebsString("WAIT_DIALOG").Equals("TRUE") && !notCallCheckWaitDialog)
 		{
 			DialogController.ins.showDialogNewGame();
 			WritePlayerPrefebsString("WAIT_DIALOG", "FALSE");
@@ -660,15 +634,13 @@ public class GameSave
 
 	public static void addCompleteTask(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("COMPLETE_TASK_DAILY") + _num;
-		WritePlayerPrefebsInt("COMPLETE_TASK_DAILY", val);
+		WritePlayerPrefebsInt("COMPLETE_TASK_DAILY", ReadPlayerPrefebsInt("COMPLETE_TASK_DAILY") + _num);
 	}
 
 	public static bool isShowNewGame()
 	{
-		int num = ReadPlayerPrefebsInt("NUM_NEWGAME");
 		// True on every fifth count and also at 0, so a fresh save shows the prompt.
-		if (num % 5 == 0)
+		if (ReadPlayerPrefebsInt("NUM_NEWGAME") % 5 == 0)
 		{
 			return true;
 		}
@@ -700,90 +672,72 @@ public class GameSave
 
 	public static void addPeaceGreen(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_GREEN") + _num;
-		WritePlayerPrefebsInt("PEACE_GREEN", val);
+		WritePlayerPrefebsInt("PEACE_GREEN", PlayerPrefs.GetInt("PEACE_GREEN") + _num);
 	}
 
 	public static void addArmor(int _num)
 	{
-		int val = PlayerPrefs.GetInt("ARMOR") + _num;
-		WritePlayerPrefebsInt("ARMOR", val);
+		WritePlayerPrefebsInt("ARMOR", PlayerPrefs.GetInt("ARMOR") + _num);
 	}
 
 	public static void addUseArmor(int _num)
 	{
-		int val = PlayerPrefs.GetInt("DAY_USE_ARMOR_5") + _num;
-		WritePlayerPrefebsInt("DAY_USE_ARMOR_5", val);
+		WritePlayerPrefebsInt("DAY_USE_ARMOR_5", PlayerPrefs.GetInt("DAY_USE_ARMOR_5") + _num);
 	}
 
 	public static void addPeaceBlue(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_BLUE") + _num;
-		WritePlayerPrefebsInt("PEACE_BLUE", val);
+		WritePlayerPrefebsInt("PEACE_BLUE", PlayerPrefs.GetInt("PEACE_BLUE") + _num);
 	}
 
 	public static void addPeaceRed(int _num)
 	{
-		int val = PlayerPrefs.GetInt("PEACE_RED") + _num;
-		WritePlayerPrefebsInt("PEACE_RED", val);
+		WritePlayerPrefebsInt("PEACE_RED", PlayerPrefs.GetInt("PEACE_RED") + _num);
 	}
 
 	public static void addWin(int _num)
 	{
-		int val = PlayerPrefs.GetInt("WIN") + _num;
-		WritePlayerPrefebsInt("WIN", val);
-		int val2 = PlayerPrefs.GetInt("WIN_10_MATCH") + _num;
-		WritePlayerPrefebsInt("WIN_10_MATCH", val2);
-		int val3 = PlayerPrefs.GetInt("DAY_WIN_15") + _num;
-		WritePlayerPrefebsInt("DAY_WIN_15", val3);
+		WritePlayerPrefebsInt("WIN", PlayerPrefs.GetInt("WIN") + _num);
+		WritePlayerPrefebsInt("WIN_10_MATCH", PlayerPrefs.GetInt("WIN_10_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_WIN_15", PlayerPrefs.GetInt("DAY_WIN_15") + _num);
 	}
 
 	public static void addLose(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("LOSE") + _num;
-		WritePlayerPrefebsInt("LOSE", val);
+		WritePlayerPrefebsInt("LOSE", ReadPlayerPrefebsInt("LOSE") + _num);
 	}
 
 	public static void addArchivement(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("ARCHIVEMENT") + _num;
-		WritePlayerPrefebsInt("ARCHIVEMENT", val);
+		WritePlayerPrefebsInt("ARCHIVEMENT", ReadPlayerPrefebsInt("ARCHIVEMENT") + _num);
 	}
 
 	public static void addKill(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("KILL") + _num;
-		WritePlayerPrefebsInt("KILL", val);
+		WritePlayerPrefebsInt("KILL", ReadPlayerPrefebsInt("KILL") + _num);
 	}
 
 	public static void addPlayMatch(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("PLAY_MATCH") + _num;
-		WritePlayerPrefebsInt("PLAY_MATCH", val);
-		int val2 = ReadPlayerPrefebsInt("PLAY_10_MATCH") + _num;
-		WritePlayerPrefebsInt("PLAY_10_MATCH", val2);
-		int val3 = ReadPlayerPrefebsInt("DAY_PLAY_15_MATCH") + _num;
-		WritePlayerPrefebsInt("DAY_PLAY_15_MATCH", val3);
-		int val4 = ReadPlayerPrefebsInt("DAY_PLAY_15") + _num;
-		WritePlayerPrefebsInt("DAY_PLAY_15", val4);
+		WritePlayerPrefebsInt("PLAY_MATCH", ReadPlayerPrefebsInt("PLAY_MATCH") + _num);
+		WritePlayerPrefebsInt("PLAY_10_MATCH", ReadPlayerPrefebsInt("PLAY_10_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_PLAY_15_MATCH", ReadPlayerPrefebsInt("DAY_PLAY_15_MATCH") + _num);
+		WritePlayerPrefebsInt("DAY_PLAY_15", ReadPlayerPrefebsInt("DAY_PLAY_15") + _num);
 	}
 
 	public static void addUsePeaceGreen(int _num)
 	{
-		int val = ReadPlayerPrefebsInt("USE_PEA_GREEN") + _num;
-		WritePlayerPrefebsInt("USE_PEA_GREEN", val);
-		int val2 = ReadPlayerPrefebsInt("USE_5_PEACE_GREEN") + _num;
-		WritePlayerPrefebsInt("USE_5_PEACE_GREEN", val2);
+		WritePlayerPrefebsInt("USE_PEA_GREEN", ReadPlayerPrefebsInt("USE_PEA_GREEN") + _num);
+		WritePlayerPrefebsInt("USE_5_PEACE_GREEN", ReadPlayerPrefebsInt("USE_5_PEACE_GREEN") + _num);
 	}
 
 	/// <summary>
 	/// Non-Songoku types, including unset, read Vegeta's keys; the level getters and setters below
 	/// follow the same rule.
 	/// </summary>
-	public static int getCurrentSJJ()
+	public static int getCurrentSSJ()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("NUMBER_SSJ_SONGOKU");
 		}
@@ -792,17 +746,14 @@ public class GameSave
 
 	public static Sprite getImgHero()
 	{
-		string text = "SSJ_" + getTypeHero();
 		// Loads from a Resources folder such as SSJ_<type>/SSJ<index>; a missing asset yields
 		// null.
-		Sprite result = Resources.Load<Sprite>(text + "/SSJ" + getCurrentSJJ());
-		return result;
+		return Resources.Load<Sprite>("SSJ_" + getTypeHero() + "/SSJ" + getCurrentSSJ());
 	}
 
 	public static int getLevelPlayNormal()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL");
 		}
@@ -811,8 +762,7 @@ public class GameSave
 
 	public static int getLevelPlayAdvance()
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			return ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE");
 		}
@@ -821,8 +771,7 @@ public class GameSave
 
 	public static void setLevelPlayNormal(int lv)
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			WritePlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL", lv);
 		}
@@ -834,8 +783,7 @@ public class GameSave
 
 	public static void setLevelPlayAdvance(int lv)
 	{
-		string text = getTypeHero();
-		if (text.Equals(DEFINE.SONGOKU))
+		if (getTypeHero().Equals(DEFINE.SONGOKU))
 		{
 			WritePlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE", lv);
 		}
@@ -847,8 +795,7 @@ public class GameSave
 
 	public static void addTaskComplete(int num)
 	{
-		int val = ReadPlayerPrefebsInt("ARCHIVEMENT") + num;
-		WritePlayerPrefebsInt("ARCHIVEMENT", val);
+		WritePlayerPrefebsInt("ARCHIVEMENT", ReadPlayerPrefebsInt("ARCHIVEMENT") + num);
 	}
 
 	/// <summary>
@@ -856,20 +803,19 @@ public class GameSave
 	/// </summary>
 	public static int returnChildEnd()
 	{
-		int num = numSSJ;
-		if (num == 0 || num == 18 || num == 19)
+		if (numSSJ == 0 || numSSJ == 18 || numSSJ == 19)
 		{
 			return 0;
 		}
-		if (num == 1 || num == 12 || num == 16)
+		if (numSSJ == 1 || numSSJ == 12 || numSSJ == 16)
 		{
 			return 1;
 		}
-		if (num == 3 || num == 9 || num == 20)
+		if (numSSJ == 3 || numSSJ == 9 || numSSJ == 20)
 		{
 			return 2;
 		}
-		if (num == 4 || num == 5 || num == 10 || num == 11 || num == 17)
+		if (numSSJ == 4 || numSSJ == 5 || numSSJ == 10 || numSSJ == 11 || numSSJ == 17)
 		{
 			return 3;
 		}
