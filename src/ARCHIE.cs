@@ -19,8 +19,7 @@ public class Archie
     /// </summary>
     public void init()
     {
-        Archie archie = new Archie();
-        archie = TASKDEFINE.getListArchie();
+        Archie archie = TASKDEFINE.getListArchie();
         archies = archie.archies;
     }
     /// <summary>
@@ -46,8 +45,7 @@ public class DailyArchieClass
     /// </summary>
     public void init()
     {
-        Archie archie = new Archie();
-        archie = TASKDEFINE.getListArchie_Daily();
+        Archie archie = TASKDEFINE.getListArchie_Daily();
         archies = archie.archies;
     }
     public void saveData()
