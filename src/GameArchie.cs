@@ -98,26 +98,26 @@ public class GameArchie {
 	/// </summary>
 	public string getPercent () {
 		if (done < amountMustDone)
-			return (done + "/" + amountMustDone).ToString ();
-		return (amountMustDone + "/" + amountMustDone).ToString ();
+			return done + "/" + amountMustDone;
+		return amountMustDone + "/" + amountMustDone;
 	}
 
     public string resetPercent () {
         done = 0;
         Debug.Log("amout: " + amountMustDone);
         saveData();
-        return (done + "/" + amountMustDone).ToString();
+        return done + "/" + amountMustDone;
     }
 
 	public float getFIll () {
         // Unclamped: 75 of 60 gives 1.25, and a zero target gives infinity or NaN.
-        return ((float)done / (float)amountMustDone);
+        return ((float)done / amountMustDone);
 	}
 
 	public void saveData() {
 		// Writes the whole object as JSON under the same key getDone reads as an int.
 		string jsonstr = LitJson.JsonMapper.ToJson(this);
-		PlayerPrefs.SetString(code.ToString(), jsonstr);
+		PlayerPrefs.SetString(code, jsonstr);
 	}
 
 	public string getName() {
@@ -128,8 +128,7 @@ public class GameArchie {
 	/// Returns the part before the first underscore: "25_GOLD" gives "25".
 	/// </summary>
 	public string getRewardGoldDiamond () {
-        string reward = rewardGoldDiamond;
-        string[] arr_temp = reward.Split('_');
+        string[] arr_temp = rewardGoldDiamond.Split('_');
         return  arr_temp[0];
 	}
 
