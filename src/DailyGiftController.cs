@@ -114,7 +114,7 @@ public class DailyGiftController : MonoBehaviour
 				string[] s = dataGetTime.Split ('/');
 				string year = s [2] + "##" + s [1] + "##" + s [0];
 
-				DateTime dt = DateTime.ParseExact (year.ToString (), "yyyy##MM##dd", null);
+				DateTime dt = DateTime.ParseExact (year, "yyyy##MM##dd", null);
 				// Maps DayOfWeek names onto 1–7 with Monday first, so Sunday is 7 rather than 0.
 				foreach (KeyValuePair<string,int> item in dicDAYINWEEK) {
 					if (item.Key == dt.DayOfWeek.ToString ()) {
@@ -127,8 +127,7 @@ public class DailyGiftController : MonoBehaviour
 					checkNewDay (dt);
 				}
 
-				JsonData dataJson = null;
-				dataJson = JsonMapper.ToObject (dataGet);
+				JsonData dataJson = JsonMapper.ToObject (dataGet);
 
 				infoGift = JsonMapper.ToObject<List<info>> (dataJson ["data"].ToJson ());
 
@@ -193,13 +192,13 @@ public class DailyGiftController : MonoBehaviour
 		// A past day shows the video button only when its DAY_n value is 1. For today,
 		// CHECKIN_DAYGIFT >= 1 means it is still claimable. Future days show no video option.
 		if (id + 1 < dayInWeek) {
-			btnWatchVideo.SetActive (valInPlayerPrefConfig == 1 ? true : false);
+			btnWatchVideo.SetActive (valInPlayerPrefConfig == 1);
 		} else if (id + 1 == dayInWeek) {
 
 			int val = PlayerPrefs.GetInt ("CHECKIN_DAYGIFT");
 
-			btnGet.SetActive (val >= 1 ? true : false);
-			btnRecivec.SetActive (val >= 1 ? false : true);
+			btnGet.SetActive (val >= 1);
+			btnRecivec.SetActive (val < 1);
 			btnWatchVideo.SetActive (false);
 		} else if (id + 1 > dayInWeek) {
 			btnWatchVideo.SetActive (false);
