@@ -256,7 +256,6 @@ public class DialogController : MonoBehaviour
 
     public void calcelRate()
     {
-        int temp = GameSave.ReadPlayerPrefebsInt("NUM_RATE");
         GameSave.WritePlayerPrefebsInt("NUM_RATE", 0);
     }
 
