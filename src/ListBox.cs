@@ -116,7 +116,6 @@ public class ListBox : MonoBehaviour
 
     private void init()
     {
-        int posAct = GameSave.getCurrentSJJ();
 		// Locked when the shown level is above the saved current value. content.text must be
 		// numeric.
 		objLock.SetActive(int.Parse(content.text) > GameSave.getCurrentSJJ());
