@@ -110,8 +110,8 @@ public class ListPositionCtrl:MonoBehaviour
 		// With 5 boxes, integer division gives 5/2 = 2, so the bounds are -3 and +3 units. For an
 		// even count they are pulled in by half a unit each, because the boxes sit between whole
 		// units.
-		_lowerBoundPos_L = _unitPos_L * ((float)(-1 * listBoxes.Length / 2 - 1));
-		_upperBoundPos_L = _unitPos_L * ((float)(listBoxes.Length / 2 + 1));
+		_lowerBoundPos_L = _unitPos_L * (-1 * listBoxes.Length / 2 - 1);
+		_upperBoundPos_L = _unitPos_L * (listBoxes.Length / 2 + 1);
 		_shiftBoundPos_L = _unitPos_L * 0.3f;
 		if ((listBoxes.Length & 1) == 0) {
 			_lowerBoundPos_L += _unitPos_L / 2;
