@@ -46,7 +46,7 @@ public class LoadScene : MonoBehaviour
 			// AsyncOperation progress stops at 0.9 until activation, so the label may never read
 			// 100%.
 			LoadingBar.fillAmount = async.progress;
-			int num = Mathf.RoundToInt(LoadingBar.fillAmount / 1f * 100f);
+			int num = Mathf.RoundToInt(LoadingBar.fillAmount * 100f);
 			txtLoading.text = "Loading " + num + "%";
 		}
 		else
