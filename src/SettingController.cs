@@ -76,7 +76,6 @@ public class SettingController : MonoBehaviour {
 	public void clickMuci(){
 		isClickMusic = !isClickMusic;
 		GameSave.isMusicON = !GameSave.isMusicON;
-		string val = string.Empty;
 		if (isClickMusic) {
 			imgMusic.sprite = spMusicOFF;
 			GameSave.WritePlayerPrefebsString ("CONTROL_MUSIC", "OFF");
