@@ -39,7 +39,6 @@ public class TransformController : MonoBehaviour {
 
 	void OnEnable(){
 
-		string type = GameSave.getTypeHero ();
 		selectTypeHero ();
 
 		currentSSJ = GameSave.getCurrentSJJ ();
@@ -152,11 +151,11 @@ public class TransformController : MonoBehaviour {
 		txtHp.text = "" + player.hp;
 		// Bars are filled relative to form 20 of the same hero, and level to 20 steps, so form 10
 		// fills half of the level bar.
-		imgHP.fillAmount = (float)player.hp / (float)MAX.hp;
+		imgHP.fillAmount = (float)player.hp / MAX.hp;
 		txtKi.text = "" + player.mana;
-		imgKI.fillAmount = (float)player.mana / (float)MAX.mana;
+		imgKI.fillAmount = (float)player.mana / MAX.mana;
 		txtPower.text = player.power.ToString ("#,##0");
-		imgPower.fillAmount = (float)player.power / (float)MAX.power;
+		imgPower.fillAmount = (float)player.power / MAX.power;
 		txtLevel.text = "" + id;
 		imgLevel.fillAmount = (float)id /20;
 		if (id == 1) {
@@ -226,7 +225,7 @@ public class TransformController : MonoBehaviour {
 			btnActived.SetActive (true);
 			// Each unlocked form is also marked as collected under its own key.
 			string _KEY = "COLLECT_SSJ" + id;
-			GameSave.WritePlayerPrefebsInt (_KEY, (int)1);
+			GameSave.WritePlayerPrefebsInt (_KEY, 1);
 			for (int i = 0; i < listBoxes.Length; i++) {
 				if (listBoxes [i].levelGoku == id) {
 					listBoxes [i].unlockSuccess ();
@@ -241,7 +240,7 @@ public class TransformController : MonoBehaviour {
 
 	public void saveTut(){
 		string _KEY = "COLLECT_SSJ" + 1;
-		GameSave.WritePlayerPrefebsInt (_KEY, (int)1);
+		GameSave.WritePlayerPrefebsInt (_KEY, 1);
 	}
 
 	public void closePopUp(GameObject obj){
