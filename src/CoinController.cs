@@ -18,13 +18,13 @@ public class CoinController : MonoBehaviour {
 			"to", _end,
 			"time", 0.2f,
 			"onupdatetarget", gameObject,
-			"onupdate", "changehpenemy",
+			"onupdate", "moveContent",
 			"easetype", iTween.EaseType.easeOutQuad));
 
 	}
 
 
-	void changehpenemy(float _val){
+	void moveContent(float _val){
 		_content.transform.localPosition = new Vector3 (_val, 0f, 0f);
 	}
 

@@ -30,13 +30,13 @@ public class UpgradeSkillController : MonoBehaviour {
 
     void runScrollView(float _start, float _end)
     {
-        // The "onupdate" name must match changehpenemy exactly, because iTween calls it by name
+        // The "onupdate" name must match moveContent exactly, because iTween calls it by name
         // through messages.
-        iTween.ValueTo(gameObject, iTween.Hash("from", _start, "to", _end, "time", 0.2f, "onupdatetarget", gameObject, "onupdate", "changehpenemy",
+        iTween.ValueTo(gameObject, iTween.Hash("from", _start, "to", _end, "time", 0.2f, "onupdatetarget", gameObject, "onupdate", "moveContent",
            "easetype", iTween.EaseType.easeOutQuad));
     }
 
-    void changehpenemy(float _val)
+    void moveContent(float _val)
     {
         _content.transform.localPosition = new Vector3(0, _val, 0);
     }
