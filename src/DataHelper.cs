@@ -94,8 +94,8 @@ public class DataHelper : YMonobehaviour
     void onRestoreSuccess(string res)
     {
         string[] sSplit = res != null ? res.Split('|') : new string[0];
-        string valGold, valueSSJ, valueExp, valuelvPlay, valuelvSkill, valueMaxLevel, valueDaily, valueTrophy, valueSoTuan;
-        int numGold, numSSJ, numExp, soTuan;
+        string valGold, valueSSJ, valueExp, valuelvPlay, valuelvSkill, valueMaxLevel, valueDaily, valueTrophy, valueNumMission;
+        int numGold, numSSJ, numExp, numMission;
         if (sSplit.Length < 9
             || !tryGetValue(sSplit[0], out valGold)
             || !tryGetValue(sSplit[1], out valueSSJ)
@@ -105,11 +105,11 @@ public class DataHelper : YMonobehaviour
             || !tryGetValue(sSplit[5], out valueMaxLevel)
             || !tryGetValue(sSplit[6], out valueDaily)
             || !tryGetValue(sSplit[7], out valueTrophy)
-            || !tryGetValue(sSplit[8], out valueSoTuan)
+            || !tryGetValue(sSplit[8], out valueNumMission)
             || !int.TryParse(valGold, out numGold)
             || !int.TryParse(valueSSJ, out numSSJ)
             || !int.TryParse(valueExp, out numExp)
-            || !int.TryParse(valueSoTuan, out soTuan))
+            || !int.TryParse(valueNumMission, out numMission))
         {
             onRestoreFailed(res);
             return;
@@ -193,8 +193,8 @@ public class DataHelper : YMonobehaviour
         listTrophy.Clear();
         listTrophy.AddRange(trophy);
         
-        //So tuan
-        GameSave.WritePlayerPrefebsInt("NUM_MISSIONDAILY", soTuan);
+        //num mission
+        GameSave.WritePlayerPrefebsInt("NUM_MISSIONDAILY", numMission);
     }
 
     private static bool tryGetValue(string field, out string value)
