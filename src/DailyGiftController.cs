@@ -112,9 +112,9 @@ public class DailyGiftController : MonoBehaviour
 				StopCoroutine (checkTimeOut ());
 
 				string[] s = dataGetTime.Split ('/');
-				string year = s [2] + "##" + s [1] + "##" + s [0];
+				string yearFirst = s [2] + "##" + s [1] + "##" + s [0];
 
-				DateTime dt = DateTime.ParseExact (year, "yyyy##MM##dd", null);
+				DateTime dt = DateTime.ParseExact (yearFirst, "yyyy##MM##dd", null);
 				// Maps DayOfWeek names onto 1–7 with Monday first, so Sunday is 7 rather than 0.
 				foreach (KeyValuePair<string,int> item in dicDAYINWEEK) {
 					if (item.Key == dt.DayOfWeek.ToString ()) {
