@@ -56,9 +56,9 @@ public class DataHelper : YMonobehaviour
         lv3 = GameSave.getLevelSkill("SKILL 3");
         lv4 = GameSave.getLevelSkill("SKILL 4");
         lv5 = GameSave.getLevelSkill("SKILL 5");
-        string temp1 = string.Concat(lv1, ",", lv2, ",", lv3, ",", lv4, ",", lv5);
-        string temp2 = string.Concat(GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE"));
-        dataFull = string.Concat("Gold: ", GameSave.getGold(), "|SSJ: ", GameSave.getCurrentSJJ(), "|Exp: 1000|LevelPlay: ", temp2, "|LevelSkill: ", temp1, "|MaxLevel: ", GameSave.isMaxLevel(), "|Daily: ",
+        string levelSkill = string.Concat(lv1, ",", lv2, ",", lv3, ",", lv4, ",", lv5);
+        string levelPlay = string.Concat(GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE"));
+        dataFull = string.Concat("Gold: ", GameSave.getGold(), "|SSJ: ", GameSave.getCurrentSJJ(), "|Exp: 1000|LevelPlay: ", levelPlay, "|LevelSkill: ", levelSkill, "|MaxLevel: ", GameSave.isMaxLevel(), "|Daily: ",
             GameSave.strDaily, "|Trophy: ", GameSave.strTrophy, "|NumMission: ", GameSave.ReadPlayerPrefebsInt("NUM_MISSIONDAILY"));
 
         Dictionary<string, string> param = new Dictionary<string, string>();
