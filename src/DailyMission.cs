@@ -30,18 +30,18 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void loadArchie ()
 	{
-		DailyArchieClass a = new DailyArchieClass ();
+		DailyArchieClass archie = new DailyArchieClass ();
 
-		a.init ();
-		List<GameArchie> d = a.archies;
+		archie.init ();
+		List<GameArchie> listArchie = archie.archies;
 		for (int i = 0; i < listUI.Count; i++) {
-			listUI [i].getCode (d [i].getCode ());
-			listUI [i].getDescriptions (d [i].getName ());
-			listUI [i].getimgFIll (d [i].getFIll ());
-			listUI [i].getPercent (d [i].getPercent ());
-			listUI [i].getTextReward (d [i].getRewardGoldDiamond ());
+			listUI [i].getCode (listArchie [i].getCode ());
+			listUI [i].getDescriptions (listArchie [i].getName ());
+			listUI [i].getimgFIll (listArchie [i].getFIll ());
+			listUI [i].getPercent (listArchie [i].getPercent ());
+			listUI [i].getTextReward (listArchie [i].getRewardGoldDiamond ());
 
-			listUI [i].getMaxPercent (d [i].getMaxPercent ());
+			listUI [i].getMaxPercent (listArchie [i].getMaxPercent ());
 		}
 	}
 
@@ -61,14 +61,14 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public void clearMission ()
 	{
-		DailyArchieClass a = new DailyArchieClass ();
-		a.init ();
-		List<GameArchie> d = a.archies;
+		DailyArchieClass archie = new DailyArchieClass ();
+		archie.init ();
+		List<GameArchie> listArchie = archie.archies;
 		for (int i = 0; i < listUI.Count; i++) {
 			listUI [i].clearMission ();
 
 			if (listUI [i].isClearAndReset ()) {
-				listUI [i].resetPercent (d [i].resetPercent ());
+				listUI [i].resetPercent (listArchie [i].resetPercent ());
 			}
 		}
 	}
@@ -79,11 +79,11 @@ public class DailyMission : MonoBehaviour
 	/// </summary>
 	public string getValBackup ()
 	{
-		string a = string.Empty;
+		string str = string.Empty;
 		for (int i = 0; i < listUI.Count; i++) {
-			a += listUI [i].getValueBackupMission () + ",";
+			str += listUI [i].getValueBackupMission () + ",";
 		}
-		GameSave.strDaily = a;
-		return a;
+		GameSave.strDaily = str;
+		return str;
 	}
 }
