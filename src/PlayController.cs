@@ -21,14 +21,14 @@ public class PlayController : MonoBehaviour {
 	public int levelSave;
 
 	int lvSave;
-	bool isRunInscrease;
+	bool isRunIncrease;
 	bool isRunDecrease;
 	float yStart;
 	float yEnd;
 	bool isRun;
 	bool isPause;
 	public ReadyController objReady;
-	float yLimid;
+	float yLimit;
 
 	public List<SelectLevelUI> listSelectNormal;
 	public List<SelectLevelUI> listSelectAdvance;
@@ -50,7 +50,7 @@ public class PlayController : MonoBehaviour {
 	float _y;
 	public Image imgBackgroundMode;
 	public Text txtMode;
-	float yLimid2 = 240f;
+	float yLimit2 = 240f;
 	public void OnEnable(){
 		GameSave.isSelectLevelOk = false;
 		StartCoroutine (checkPassSelectLevel (3));
@@ -177,7 +177,7 @@ public class PlayController : MonoBehaviour {
 			if (GameSave.isMaxLevel ()) {
 
 				isRunDecrease = false;
-				isRunInscrease = false;
+				isRunIncrease = false;
 				isPause = true;
 				if (!isClick) {
 					isClick = true;
@@ -197,7 +197,7 @@ public class PlayController : MonoBehaviour {
 			isClick = false;
 		}
 		void delayRun(){
-			isRunInscrease = true;
+			isRunIncrease = true;
 		}
 		void delayRun2(){
 			isRunDecrease = true;
@@ -208,16 +208,16 @@ public class PlayController : MonoBehaviour {
 			if (isClick) {
 				
 				if (!GameSave.isMaxLevel ()) {
-				yLimid = 290 + (lv - 1) * 400;
+				yLimit = 290 + (lv - 1) * 400;
 				} else {
-				yLimid = 290 + (DEFINE.LEVELMAX - 1) * 400;
+				yLimit = 290 + (DEFINE.LEVELMAX - 1) * 400;
 				}
 				_y = rectTrans.transform.localPosition.y;
-				_y = _y > yLimid ? yLimid : _y;
+				_y = _y > yLimit ? yLimit : _y;
 				_y = _y < 290 ? 290 : _y;
 				rectTrans.transform.localPosition = new Vector2 (rectTrans.transform.localPosition.x, _y);
 			}
-			if (isRunInscrease) {
+			if (isRunIncrease) {
 				if (yStart < yEnd) {
 					// Scrolls up at 300 units per second and down at 200, so one 400 unit row
 					// takes about 1.3 s or 2 s.
@@ -225,7 +225,7 @@ public class PlayController : MonoBehaviour {
 					rectTrans.localPosition = new Vector2 (0, yStart);
 
 				} else {
-					isRunInscrease = false;
+					isRunIncrease = false;
 					// isRun makes sure only one delayed load is queued per run, even if both
 					// directions finish.
 					if (!isRun) {
