@@ -56,9 +56,9 @@ public class DataHelper : YMonobehaviour
         lv3 = GameSave.getLevelSkill("SKILL 3");
         lv4 = GameSave.getLevelSkill("SKILL 4");
         lv5 = GameSave.getLevelSkill("SKILL 5");
-        string temp1 = string.Concat(lv1, ",", lv2, ",", lv3, ",", lv4, ",", lv5);
-        string temp2 = string.Concat(GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE"));
-        dataFull = string.Concat("Gold: ", GameSave.getGold(), "|SSJ: ", GameSave.getCurrentSSJ(), "|Exp: 1000|LevelPlay: ", temp2, "|LevelSkill: ", temp1, "|MaxLevel: ", GameSave.isMaxLevel(), "|Daily: ",
+        string levelSkill = string.Concat(lv1, ",", lv2, ",", lv3, ",", lv4, ",", lv5);
+        string levelPlay = string.Concat(GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("GOKU_LEVEL_PLAY_ADVANCE"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_NORMAL"), ",", GameSave.ReadPlayerPrefebsInt("VEGETA_LEVEL_PLAY_ADVANCE"));
+        dataFull = string.Concat("Gold: ", GameSave.getGold(), "|SSJ: ", GameSave.getCurrentSSJ(), "|Exp: 1000|LevelPlay: ", levelPlay, "|LevelSkill: ", levelSkill, "|MaxLevel: ", GameSave.isMaxLevel(), "|Daily: ",
             GameSave.strDaily, "|Trophy: ", GameSave.strTrophy, "|NumMission: ", GameSave.ReadPlayerPrefebsInt("NUM_MISSIONDAILY"));
 
         Dictionary<string, string> param = new Dictionary<string, string>();
@@ -94,8 +94,8 @@ public class DataHelper : YMonobehaviour
     void onRestoreSuccess(string res)
     {
         string[] sSplit = res != null ? res.Split('|') : new string[0];
-        string valGold, valueSSJ, valueExp, valuelvPlay, valuelvSkill, valueMaxLevel, valueDaily, valueTrophy, valueSoTuan;
-        int numGold, numSSJ, numExp, soTuan;
+        string valGold, valueSSJ, valueExp, valuelvPlay, valuelvSkill, valueMaxLevel, valueDaily, valueTrophy, valueNumMission;
+        int numGold, numSSJ, numExp, numMission;
         if (sSplit.Length < 9
             || !tryGetValue(sSplit[0], out valGold)
             || !tryGetValue(sSplit[1], out valueSSJ)
@@ -105,11 +105,11 @@ public class DataHelper : YMonobehaviour
             || !tryGetValue(sSplit[5], out valueMaxLevel)
             || !tryGetValue(sSplit[6], out valueDaily)
             || !tryGetValue(sSplit[7], out valueTrophy)
-            || !tryGetValue(sSplit[8], out valueSoTuan)
+            || !tryGetValue(sSplit[8], out valueNumMission)
             || !int.TryParse(valGold, out numGold)
             || !int.TryParse(valueSSJ, out numSSJ)
             || !int.TryParse(valueExp, out numExp)
-            || !int.TryParse(valueSoTuan, out soTuan))
+            || !int.TryParse(valueNumMission, out numMission))
         {
             onRestoreFailed(res);
             return;
@@ -193,8 +193,8 @@ public class DataHelper : YMonobehaviour
         listTrophy.Clear();
         listTrophy.AddRange(trophy);
         
-        //So tuan
-        GameSave.WritePlayerPrefebsInt("NUM_MISSIONDAILY", soTuan);
+        //num mission
+        GameSave.WritePlayerPrefebsInt("NUM_MISSIONDAILY", numMission);
     }
 
     private static bool tryGetValue(string field, out string value)
