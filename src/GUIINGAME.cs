@@ -449,8 +449,7 @@ public class GUIINGAME : MonoBehaviour
         // There is no space after "Lv" here, unlike the "Lv " text in resetFirstGame and
         // updateShowSSJ.
         this.txtSSJ.text = "Lv" + num;
-        bool flag = (num >= 1);
-        this.txtSSJ2.gameObject.SetActive(flag);
+        this.txtSSJ2.gameObject.SetActive(num >= 1);
 
         this.txtSSJ2.text = num.ToString();
 
@@ -713,7 +712,7 @@ public class GUIINGAME : MonoBehaviour
             this.numPeaceGreen.SetActive(false);
 
             // The price rises 100 per gold purchase this match: 500, 600, 700, and so on.
-            int total = 500 + (this.numUsePeace + 1) * 100;
+            int total = DEFINE.GOLD_USE_PEACE_GREEN + (this.numUsePeace + 1) * 100;
             if (GameSave.getGold() >= total)
             {
                 this.numUsePeace += 1;
