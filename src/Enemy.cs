@@ -183,13 +183,13 @@ public class Enemy : PlayerNPC
         GameSave.pauseGame = false;
     }
 
-    private IEnumerator runAudio(AudioSource _soucrPlay, AudioClip _clip, float times)
+    private IEnumerator runAudio(AudioSource _sourcePlay, AudioClip _clip, float times)
     {
         yield return new WaitForSeconds(times);
         if (GameSave.isSoundON)
         {
-            _soucrPlay.clip = _clip;
-            _soucrPlay.Play();
+            _sourcePlay.clip = _clip;
+            _sourcePlay.Play();
         }
     }
     private IEnumerator registerKamejoko(float time)

@@ -218,14 +218,14 @@ public class PlayerNPC : MonoBehaviour
         }
     }
 
-    IEnumerator runAudio(AudioSource _soucePlay, AudioClip _clip, float times)
+    IEnumerator runAudio(AudioSource _sourcePlay, AudioClip _clip, float times)
     {
         yield return new WaitForSeconds(times);
 
         if (GameSave.isSoundON)
         {
-            _soucePlay.clip = _clip;
-            _soucePlay.Play();
+            _sourcePlay.clip = _clip;
+            _sourcePlay.Play();
         }
     }
 

@@ -112,13 +112,13 @@ public class PlayerNPCTutorial : MonoBehaviour
     /// <summary>
     /// The sound setting is read after the delay, so muting during the wait silences the clip.
     /// </summary>
-    private IEnumerator runAudio(AudioSource _soucePlay, AudioClip _clip, float times)
+    private IEnumerator runAudio(AudioSource _sourcePlay, AudioClip _clip, float times)
     {
         yield return new WaitForSeconds(times);
         if (GameSave.isSoundON)
         {
-            _soucePlay.clip = _clip;
-            _soucePlay.Play();
+            _sourcePlay.clip = _clip;
+            _sourcePlay.Play();
         }
     }
     //==========================================>ATTACK
