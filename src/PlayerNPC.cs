@@ -163,7 +163,7 @@ public class PlayerNPC : MonoBehaviour
             GameSave.isAttackSSJ = true;
             StartCoroutine(delayStart());
             animator.Play("run");
-            coll2D = GetComponent<Collider2D>(); ;
+            coll2D = GetComponent<Collider2D>();
             lvRecupMana = 0;
             StartCoroutine(recuperateMana());
             levelSkill1 = GameSave.getLevelSkill("SKILL 1");
@@ -418,10 +418,10 @@ public class PlayerNPC : MonoBehaviour
         Sprite[] sprites = Resources.LoadAll<Sprite>("ChangeSSJ/Sprites_" + GameSave.getTypeHero() + "/ssj" + numSSJ);
         for (int a = 0; a < listChangeSpites.Count; a++)
         {
-            Sprite getSprites = Array.Find<Sprite>(sprites, (Sprite item) => item.name == listChangeSpites[a].nameEquals);
-            if (getSprites)
+            Sprite sprite = Array.Find<Sprite>(sprites, (Sprite item) => item.name == listChangeSpites[a].nameEquals);
+            if (sprite)
             {
-                listChangeSpites[a]._ren.sprite = getSprites;
+                listChangeSpites[a]._ren.sprite = sprite;
             }
             else
             {
@@ -890,7 +890,7 @@ public class PlayerNPC : MonoBehaviour
     {
         for (int a = 0; a < listObj.Count; a++)
         {
-            listObj[a].gameObject.SetActive(true);
+            listObj[a].SetActive(true);
         }
     }
 
@@ -1099,12 +1099,12 @@ public class PlayerNPC : MonoBehaviour
         manaSkill = mana / 10;
         player.level = player.level == 0 ? 1 : player.level;
 
-        LIST_INFO_SKILL[0].damage = damageSkill + Mathf.RoundToInt(damageSkill * GameSave.getPercent(5 * levelSkill1, 100)); ;
+        LIST_INFO_SKILL[0].damage = damageSkill + Mathf.RoundToInt(damageSkill * GameSave.getPercent(5 * levelSkill1, 100));
         // manaSkill / 2 is integer division, so rounding does not change it: 105 gives 52.
         LIST_INFO_SKILL[0].mana = Mathf.RoundToInt(manaSkill / 2);
 
         int s = Mathf.RoundToInt(damageSkill * GameSave.getPercent(50f, 100));
-        LIST_INFO_SKILL[1].damage = s + Mathf.RoundToInt(s * GameSave.getPercent(5 * levelSkill2, 100)); ;
+        LIST_INFO_SKILL[1].damage = s + Mathf.RoundToInt(s * GameSave.getPercent(5 * levelSkill2, 100));
         LIST_INFO_SKILL[1].mana = manaSkill;
         string _typeHero = GameSave.getTypeHero();
         if (_typeHero.Equals(DEFINE.SONGOKU))
@@ -1117,14 +1117,14 @@ public class PlayerNPC : MonoBehaviour
             GameSave.dameManySkill = Mathf.RoundToInt(LIST_INFO_SKILL[1].damage * GameSave.getPercent(50f, 100f));
         }
 
-        LIST_INFO_SKILL[2].damage = damageSkill * 7 + Mathf.RoundToInt(damageSkill * 7 * GameSave.getPercent(5 * levelSkill3, 100)); ;
+        LIST_INFO_SKILL[2].damage = damageSkill * 7 + Mathf.RoundToInt(damageSkill * 7 * GameSave.getPercent(5 * levelSkill3, 100));
         LIST_INFO_SKILL[2].mana = manaSkill * 5;
 
-        LIST_INFO_SKILL[3].damage = damageSkill * 5 + Mathf.RoundToInt(damageSkill * 5 * GameSave.getPercent(5 * levelSkill4, 100)); ;
+        LIST_INFO_SKILL[3].damage = damageSkill * 5 + Mathf.RoundToInt(damageSkill * 5 * GameSave.getPercent(5 * levelSkill4, 100));
         LIST_INFO_SKILL[3].mana = manaSkill * 4;
 
         LIST_INFO_SKILL[4].mana = manaSkill * 5;
-        LIST_INFO_SKILL[4].damage = damageSkill * 10 + Mathf.RoundToInt(damageSkill * 10 * GameSave.getPercent(5 * levelSkill5, 100)); ;
+        LIST_INFO_SKILL[4].damage = damageSkill * 10 + Mathf.RoundToInt(damageSkill * 10 * GameSave.getPercent(5 * levelSkill5, 100));
     }
     void playerMovement()
     {
@@ -1255,7 +1255,7 @@ public class PlayerNPC : MonoBehaviour
     {
         for (int a = 0; a < lstManySkillVegeta.Count; a++)
         {
-            lstManySkillVegeta[a].gameObject.GetComponent<DragonFight>().changMaterial(ColorController.ins.listMaterialTrailRenderer[GameSave.returnChildEnd()]);
+            lstManySkillVegeta[a].changMaterial(ColorController.ins.listMaterialTrailRenderer[GameSave.returnChildEnd()]);
         }
     }
 
