@@ -35,7 +35,7 @@ public class Enemy : PlayerNPC
 
 
     private Transform thisTransform;
-    private Transform targettt;
+    private Transform targetPoint;
 
     public bool isMove;
 
@@ -221,11 +221,11 @@ public class Enemy : PlayerNPC
     // Update is called once per frame
     void Update()
     {
-        // targettt is only assigned by randomPosition, so isMove must not be set before the first
+        // targetPoint is only assigned by randomPosition, so isMove must not be set before the first
         // randomPosition has run.
         if (isMove && isAlive())
         {
-            thisTransform.position = Vector3.MoveTowards(thisTransform.position, targettt.position, speedMove * Time.deltaTime);
+            thisTransform.position = Vector3.MoveTowards(thisTransform.position, targetPoint.position, speedMove * Time.deltaTime);
         }
 
         // Keyboard keys deal a lethal hit or force one of the three attacks directly.
@@ -595,7 +595,7 @@ public class Enemy : PlayerNPC
         {
             isMove = true;
             int idPoint = Random.Range(0, listPoint.Count);
-            targettt = listPoint[idPoint].transform;
+            targetPoint = listPoint[idPoint].transform;
             if (hp >= 0)
             {
                 StartCoroutine(randomPosition(timeMove));
@@ -660,7 +660,7 @@ public class Enemy : PlayerNPC
             StartCoroutine(showProtect20(0));
         }
         if(GameSave.gameMode){
-            HPPercent = (float)hp/(float)hp_Start;
+            HPPercent = (float)hp/hp_Start;
             sliderHP.transform.localScale = new Vector3(HPPercent,1.0f,1.0f);
         }
         
