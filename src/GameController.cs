@@ -113,7 +113,7 @@ public class GameController : MonoBehaviour
         yield return new WaitForSeconds(times);
         string nameObj = namePath + listEnemy[index];
 
-        GameObject obj = (GameObject)Instantiate(Resources.Load<GameObject>(nameObj), pintInstanceEnemy.transform.position, Quaternion.identity);
+        GameObject obj = Instantiate(Resources.Load<GameObject>(nameObj), pintInstanceEnemy.transform.position, Quaternion.identity);
         obj.transform.position = pintInstanceEnemy.transform.position;
         obj.name = listEnemy[index];
         obj.GetComponent<Enemy>().level = numLv;
@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour
     {
         string nameObj = namePath + GameSave.getTypeHero();
 
-        GameObject obj = (GameObject)Instantiate(Resources.Load<GameObject>(nameObj), pintInstanceEnemy.transform.position, Quaternion.identity);
+        GameObject obj = Instantiate(Resources.Load<GameObject>(nameObj), pintInstanceEnemy.transform.position, Quaternion.identity);
         hero = obj;
         obj.transform.position = new Vector2(-7, -0.5f);
         obj.name = GameSave.getTypeHero();
