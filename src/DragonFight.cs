@@ -60,7 +60,7 @@ public class DragonFight : MonoBehaviour {
 		LookAtPos();
 		if(!isOut )
 		{
-			if (RangleToTarget() < 0.5f)
+			if (RangeToTarget() < 0.5f)
 				FindTarget();
 			else {
 				timeToReachTarget -= Time.deltaTime;
@@ -91,10 +91,10 @@ public class DragonFight : MonoBehaviour {
         }
 		// Speed scales with distance, so each leg takes similar time: 2 units away gives speed 6.
 		// It also sets the turn rate.
-		speed = flySpeed * RangleToTarget();
+		speed = flySpeed * RangeToTarget();
 		timeToReachTarget = 0.5f;
 	}
-	float RangleToTarget()
+	float RangeToTarget()
 	{
 		Vector3 vectorToTarget = new Vector3(target.x - thisTrans.position.x, target.y - thisTrans.position.y, 0);
 		return vectorToTarget.magnitude;
