@@ -46,7 +46,7 @@ public class Lose : MonoBehaviour
         GameSave.checkWaitDialog();
         GameSave.checkShowWaitDialog();
 
-        this.controlShowTuttorial();
+        this.controlShowTutorial();
 
         GameSave.WritePlayerPrefebsString("RESULT_ENDGAME", "HOME");
 
@@ -66,7 +66,7 @@ public class Lose : MonoBehaviour
         GameSave.checkGoldEndGame(GameSave.totalGoldEarn);
     }
 
-    private void controlShowTuttorial()
+    private void controlShowTutorial()
     {
         string val = GameSave.ReadPlayerPrefebsString("APPEAR_TUT_UPGRADE_HERO_1");
         if (val == null || val == string.Empty)
@@ -100,8 +100,6 @@ public class Lose : MonoBehaviour
         {
             this.btnX2.SetActive(false);
         }
-
-        return;
     }
 
     public void play()
