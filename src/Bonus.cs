@@ -50,7 +50,7 @@ public class Bonus : MonoBehaviour {
 		{
 			id = GameSave.BonusDefine.randomItem();
 			// Rerolls only when armour (4) would come up twice in a row. Any other id may repeat.
-			if(id == _controller.val1 && id == 4)
+			if(id == _controller.val1 && id == GameSave.BonusDefine.bonusArmor())
 			{
 				getRandomId();
 			}
