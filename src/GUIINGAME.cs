@@ -324,7 +324,7 @@ public class GUIINGAME : MonoBehaviour
         if (GameController.instance.listEnemy.Count == 1)
         {
             GameController.isStartGame = true;
-            this.txtFirstGame.gameObject.SetActive(false);
+            this.txtFirstGame.SetActive(false);
         }
         else
         {
