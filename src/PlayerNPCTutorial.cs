@@ -378,8 +378,7 @@ public class PlayerNPCTutorial : MonoBehaviour
         LIST_INFO_SKILL[0].mana = Mathf.RoundToInt(manaSkill / 2);
 
         // RoundToInt sends halves to the even integer, so damage 15 gives 8 and damage 5 gives 2.
-        int dame = Mathf.RoundToInt(damageSkill * 0.5f);
-        LIST_INFO_SKILL[1].damage = dame;
+        LIST_INFO_SKILL[1].damage = Mathf.RoundToInt(damageSkill * 0.5f);
         LIST_INFO_SKILL[1].mana = manaSkill;
         GameSave.dameManySkill = LIST_INFO_SKILL[1].damage;
 
