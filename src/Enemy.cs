@@ -171,9 +171,9 @@ public class Enemy : PlayerNPC
 
     public void attackFirstGame()
     {
-        float timess = Random.Range(0.5f, 2.0f);
-        StartCoroutine(randomPosition(timess));
-        Invoke("controlAction", timess);
+        float times = Random.Range(0.5f, 2.0f);
+        StartCoroutine(randomPosition(times));
+        Invoke("controlAction", times);
 
     }
 
@@ -427,9 +427,9 @@ public class Enemy : PlayerNPC
     }
 
 
-    private IEnumerator delayActive_Skill1(int id, float timess)
+    private IEnumerator delayActive_Skill1(int id, float times)
     {
-        yield return new WaitForSeconds(timess);
+        yield return new WaitForSeconds(times);
         listObjSkill1[id].SetActive(true);
         listObjSkill1[id].transform.position = pointSkill.transform.position;
         SkillEnemy _skill = listObjSkill1[id].GetComponent<SkillEnemy>();
@@ -509,9 +509,9 @@ public class Enemy : PlayerNPC
         }
     }
 
-    private IEnumerator delayActive_Skill2(int id, float timess)
+    private IEnumerator delayActive_Skill2(int id, float times)
     {
-        yield return new WaitForSeconds(timess);
+        yield return new WaitForSeconds(times);
         listObjSkill2[id].SetActive(true);
         listObjSkill2[id].transform.position = pointSkill.transform.position;
     }
@@ -566,9 +566,9 @@ public class Enemy : PlayerNPC
         }
     }
 
-    private IEnumerator delayActive_Skill3(int id, float timess)
+    private IEnumerator delayActive_Skill3(int id, float times)
     {
-        yield return new WaitForSeconds(timess);
+        yield return new WaitForSeconds(times);
         listObjSkill3[id].SetActive(true);
         listObjSkill3[id].transform.position = pointSkill.transform.position;
         SkillEnemy _skill = listObjSkill3[id].GetComponent<SkillEnemy>();
